@@ -1,0 +1,10 @@
+namespace Ralsara.Shared.ClientDefinitions
+{
+    public enum NotificationType
+    {
+        Success,
+        Info,
+        Warning,
+        Error
+    }
+}

@@ -1,0 +1,7 @@
+namespace Ralsara.Shared.Infrastructure;
+
+public interface INavigationManager
+{
+    void NavigateTo(string url, bool forceLoad = false);
+    void LogoutAndNavigateToLogin();
+}

@@ -1,0 +1,9 @@
+namespace Ralsara.Shared.Infrastructure;
+
+public interface ITokenStorage
+{
+    Task<string> GetJwtTokenAsync();
+    Task<string> GetRefreshTokenAsync();
+    Task SetTokensAsync(string jwtToken, string refreshToken);
+    Task RemoveTokensAsync();
+}

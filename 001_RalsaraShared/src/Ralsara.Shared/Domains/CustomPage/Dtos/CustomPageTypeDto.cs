@@ -1,0 +1,7 @@
+namespace Ralsara.Shared.Domains.CustomPage.Dtos;
+
+public class CustomPageTypeDto
+{
+    public int Id { get; set; }
+    public string Name { get; set; }
+}

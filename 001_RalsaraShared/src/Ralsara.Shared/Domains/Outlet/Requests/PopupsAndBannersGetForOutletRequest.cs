@@ -1,0 +1,3 @@
+namespace Ralsara.Shared.Domains.Outlet.Requests;
+
+public record PopupsAndBannersGetForOutletRequest(Guid OutletId) : IRequest, IOutletRequest;

@@ -1,0 +1,2 @@
+namespace Ralsara.Shared.Domains.AuthenticationCustomer.Requests;
+public record AuthCustomerRefreshTokenRequest(Guid CustomerId, string RefreshToken) : IRequest, IAuthenticateCustomerRequest;

@@ -1,0 +1,2 @@
+namespace Ralsara.Shared.Domains.AuthenticationCustomer.Requests;
+public record AuthCustomerRefreshTokenResponse(string JwtToken, string RefreshToken) : IResponse;

@@ -1,0 +1,5 @@
+using Ralsara.Shared.Domains;
+
+namespace Ralsara.Shared.VendorApp.Domains.Outlet.Requests.ContactMessage;
+
+public record ContactMessageCreateResponse : IResponse;

@@ -1,0 +1,6 @@
+using Ralsara.Shared.Domains;
+using Ralsara.Shared.Domains.Outlet.Dtos;
+
+namespace Ralsara.Shared.VendorApp.Domains.Outlet.Requests;
+
+public record OutletGetByFriendlyIdResponse(OutletDto Outlet) : IResponse;

@@ -1,0 +1,5 @@
+using Ralsara.Shared.Domains;
+
+namespace Ralsara.Shared.VendorApp.Domains.Authentication.Requests;
+
+public record AuthenticateCustomerResponse(string JwtToken, string RefreshToken) : IResponse;

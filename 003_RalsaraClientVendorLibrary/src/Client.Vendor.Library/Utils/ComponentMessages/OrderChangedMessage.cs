@@ -1,0 +1,5 @@
+namespace Ralsara.Client.Vendor.Library.Utils.ComponentMessages.OrderServiceMessages;
+
+public class OrderChangedMessage
+{
+}

@@ -1,0 +1,11 @@
+namespace Ralsara.Client.Vendor.Library.Utils.ComponentMessages;
+
+public class ProgressMessage
+{
+    public ProgressMessage(bool isRunning)
+    {
+        IsRunning = isRunning;
+    }
+
+    public bool IsRunning { get; }
+}

@@ -1,0 +1,6 @@
+namespace Ralsara.Client.Vendor.Library.Services.Notification;
+
+public class NotificationService
+{
+    
+}

@@ -1,0 +1,60 @@
+using System.Collections.ObjectModel;
+using CommunityToolkit.Mvvm.Messaging;
+using Ralsara.Client.Vendor.Library.Services.Javascript;
+using Ralsara.Client.Vendor.Library.Utils.ComponentMessages;
+using Ralsara.Client.Vendor.Library.Utils.Dev;
+using Ralsara.Shared.ClientDefinitions;
+using Ralsara.Shared.Utils;
+using Microsoft.AspNetCore.Components;
+
+namespace Ralsara.Client.Vendor.Library.Shared.Components;
+
+public class ToastsComponentBase : ComponentVMBase, IDisposable
+{
+    internal ObservableCollection<Toast> Toasts { get; set; } = new();
+
+    [Inject] protected AppJS JS { get; set; }
+
+    protected override void OnInitialized()
+    {
+        // WeakReferenceMessenger registration
+        WeakReferenceMessenger.Default.Register<ToastMessage>(this, (_, m) => { HandleToastMessage(m); });
+
+        base.OnInitialized();
+    }
+
+    private string ConvertToBootstrapType(NotificationType t)
+    {
+        if (t == NotificationType.Error)
+            return "danger";
+        if (t == NotificationType.Information)
+            return "info";
+        if (t == NotificationType.Success)
+            return "success";
+        if (t == NotificationType.Warning)
+            return "warning";
+        return "";
+    }
+
+    private async void HandleToastMessage(ToastMessage message)
+    {
+        var cmp = new Toast();
+        cmp.Animation = "true";
+        cmp.Autohide = "true";
+        cmp.Delay = 5000;
+        cmp.Type = ConvertToBootstrapType(message.Type);
+        cmp.Message = message.Message;
+
+        Toasts.Add(cmp);
+
+        await Task.Delay(1);
+        StateHasChanged();
+
+        JS.ToastShow(cmp.Id);
+    }
+
+    public void Dispose()
+    {
+        WeakReferenceMessenger.Default.UnregisterAll(this);
+    }
+}

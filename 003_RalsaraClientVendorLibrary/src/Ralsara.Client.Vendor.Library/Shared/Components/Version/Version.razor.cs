@@ -1,0 +1,21 @@
+using Ralsara.Shared.Services;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Rendering;
+#nullable disable
+
+namespace Ralsara.Client.Vendor.Library.Shared.Components
+{
+    public partial class ClientVersionComponent : ClientVersionComponentVM
+    {
+
+        #pragma warning disable 1998
+        protected override void BuildRenderTree(RenderTreeBuilder __builder)
+        {
+            __builder.OpenElement(0, "span");
+            __builder.AddContent(1, "Version ");
+            __builder.AddContent(2, VersionService.AppVersion);
+            __builder.CloseElement();
+        }
+        #pragma warning restore 1998
+    }
+}

@@ -1,0 +1,5 @@
+namespace Ralsara.Client.Vendor.Library.Shared.Components;
+
+public partial class WereClosedComponent : WereClosedComponentVM
+{
+}

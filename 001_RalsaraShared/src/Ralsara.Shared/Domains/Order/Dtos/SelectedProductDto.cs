@@ -23,6 +23,7 @@ public class SelectedProductDto : ISelectedProduct
     public bool AvailableForCollection { get; set; }
     public bool AvailableForDelivery { get; set; }
     public bool SelectedForBogofDeal { get; set; }
+    public int BogofBuyXCountedOnMe { get; set; }
 
     public void SetTotalPrice()
     {

@@ -6,7 +6,7 @@ public static class Json
 {
     public static readonly JsonSerializerOptions Options = new(JsonSerializerDefaults.Web);
 
-    public static Result<T> Clone<T>(object source)
+    public static Result<T> Clone<T>(T source)
     {
         try {
             return Result<T>.OkData(JsonSerializer.Deserialize<T>(JsonSerializer.Serialize(source, Options), Options)!);

@@ -6,13 +6,19 @@ namespace Ralsara.Shared.Utils.Extensions;
 
 public static class Extensions
 {
-    private static readonly CultureInfo UK = CultureInfo.GetCultureInfo("en-GB");
-
     public static void LogError(this ILogger logger, Exception ex) => logger.LogError(ex, "{Message}", ex.Message);
 
-    public static DayOfWeek GetNextDay(this DayOfWeek day) => (DayOfWeek)(((int)day + 1) % 7);
+    public static ObservableCollection<T> ToObservableCollection<T>(this IEnumerable<T> source) => new(source);
+}
 
+public static class DecimalExtensions
+{
+    private static readonly CultureInfo UK = CultureInfo.GetCultureInfo("en-GB");
+
+    /// <summary>Pound sterling text, e.g. £4.50.</summary>
     public static string AsPound(this decimal value) => value.ToString("C", UK);
 
-    public static ObservableCollection<T> ToObservableCollection<T>(this IEnumerable<T> source) => new(source);
+    public static string AsPoundNegative(this decimal value) => "-" + Math.Abs(value).AsPound();
+
+    public static string AsPercentageNegative(this decimal value) => $"-{Math.Abs(value).ToString("0.##", UK)}%";
 }

@@ -7,7 +7,6 @@ using Ralsara.Client.Vendor.Library.Utils.Dev;
 using Ralsara.Client.Vendor.Library.Shared.Controls;
 using Microsoft.AspNetCore.Components.Forms;
 using Ralsara.Client.Vendor.Library.Utils.FormClasses;
-using Ralsara.Shared.Domains.Authentication.Resources;
 using Ralsara.Shared.VendorApp.Domains.Authentication.Requests;
 using Microsoft.AspNetCore.Components.Rendering;
 using System.Linq.Expressions;

@@ -4,8 +4,6 @@ using FluentValidation;
 using Ralsara.Client.Vendor.Library.Utils.Dev;
 using Ralsara.Client.Vendor.Library.Services.Navigation;
 using Ralsara.Client.Vendor.Library.Utils.FormClasses;
-using Ralsara.Shared.CoreApp.Domains.Authentication.ErrorResources;
-using Ralsara.Shared.Domains.Authentication.Resources;
 using Ralsara.Shared.VendorApp.Domains.Authentication.Requests;
 using Ralsara.Shared.Utils;
 using Microsoft.AspNetCore.Components;

@@ -30,7 +30,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Contact
             {
                 if (string.IsNullOrWhiteSpace(OutletFriendlyId))
                 {
-                    NavM.NavigateTo(NavS.Choice, forceLoad: false, forceHistoryEntry: false);
+                    NavM.NavigateTo(NavS.Choice, forceLoad: false, replace: false);
                 }
 
                 ProgressStart();

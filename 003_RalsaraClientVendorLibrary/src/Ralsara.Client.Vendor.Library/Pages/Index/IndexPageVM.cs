@@ -1,15 +1,10 @@
-using Ralsara.Shared.VendorApp.Domains.Navigations;
 using CommunityToolkit.Mvvm.ComponentModel;
 using Blazored.LocalStorage;
 using Ralsara.Client.Vendor.Library.Utils.Dev;
-using Ralsara.Shared.Domains.Calendar;
-using Ralsara.Shared.Domains.Navigation.Dtos;
 using Ralsara.Shared.Domains.Outlet.Dtos;
 using Ralsara.Shared.Domains.Vendor.Dtos;
 using Ralsara.Shared.Utils;
 using Ralsara.Shared.VendorApp.Domains.Outlet;
-using Ralsara.Shared.VendorApp.Domains.Outlet.Requests.OpeningHours;
-using Ralsara.Shared.VendorApp.Domains.Vendor.Helpers;
 using Ralsara.Shared.VendorApp.Domains.Vendor.Requests.IndexContent;
 
 namespace Ralsara.Client.Vendor.Library.Pages.Index;

@@ -1,5 +1,4 @@
 using Ralsara.Client.Vendor.Library.Shared.Controls;
-using Ralsara.Shared.PlaceService;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 

@@ -3,8 +3,6 @@ using CommunityToolkit.Mvvm.Messaging;
 using Ralsara.Client.Vendor.Library.Services.Order;
 using Ralsara.Client.Vendor.Library.Utils.ComponentMessages.OrderServiceMessages;
 using Ralsara.Client.Vendor.Library.Utils.Dev;
-using Ralsara.Client.Vendor.Library.Utils.Format;
-using Ralsara.Client.Vendor.Library.Utils.Translation;
 using Ralsara.Shared.Domains.Order.Dtos;
 using Ralsara.Shared.Helpers;
 using Microsoft.AspNetCore.Components;

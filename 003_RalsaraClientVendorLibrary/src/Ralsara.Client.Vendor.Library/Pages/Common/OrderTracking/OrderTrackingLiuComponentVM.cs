@@ -27,13 +27,13 @@ namespace Ralsara.Client.Vendor.Library.Pages.Common.OrderTracking
         {
             ProgressStart();
 
-            var response = await Was.PostAsync(new OrderGetAllActiveForCustomerRequest());
+            var response = await Was.PostAsync<OrderGetAllActiveForCustomerResponse>(new OrderGetAllActiveForCustomerRequest());
 
             if (!response.IsSuccess())
             {
                 Orders = [];
-                ShowError(response.Message, haltUi: true);
-                ProgressStop(force: true);
+                ShowError(response.Message);
+                ProgressStop();
                 StateHasChanged();
                 return;
             }
@@ -49,7 +49,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Common.OrderTracking
                 StateHasChanged();
             }
 
-            ProgressStop(force: true);
+            ProgressStop();
         }
 
         public OrderDto SelectedOrder { get; set; }
@@ -66,12 +66,12 @@ namespace Ralsara.Client.Vendor.Library.Pages.Common.OrderTracking
 
             ProgressStart();
 
-            var response = await Was.PostAsync(new OrderCloseByCustomerRequest(SelectedOrder.OutletId, SelectedOrder.Id));
+            var response = await Was.PostAsync<OrderCloseByCustomerResponse>(new OrderCloseByCustomerRequest(SelectedOrder.OutletId, SelectedOrder.Id));
 
             if (!response.IsSuccess())
             {
-                ShowError(response.Message, haltUi: true);
-                ProgressStop(force: true);
+                ShowError(response.Message);
+                ProgressStop();
                 return;
             }
 
@@ -79,7 +79,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Common.OrderTracking
             SelectedOrder = null;
             SelectOrder(Orders.FirstOrDefault());
 
-            ProgressStop(force: true);
+            ProgressStop();
         }
     }
 }

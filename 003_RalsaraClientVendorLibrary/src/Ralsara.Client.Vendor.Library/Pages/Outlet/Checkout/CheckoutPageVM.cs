@@ -9,8 +9,6 @@ using Ralsara.Shared.Domains.Customer.Dtos;
 using Ralsara.Shared.Domains.Order.Dtos;
 using Ralsara.Shared.Domains.Outlet.Dtos;
 using Ralsara.Shared.Domains.Services.Requests;
-using Ralsara.Shared.Domains.TimeSlots.Dtos;
-using Ralsara.Shared.Extensions;
 using Ralsara.Shared.Helpers;
 using Ralsara.Shared.Utils;
 using Ralsara.Shared.VendorApp.Domains.Order.Requests;
@@ -47,7 +45,7 @@ public class CheckoutPageVM : PageVMBase
 
             if (NullChecker.IsNull(OrderService.Order))
             {
-                ShowError("Order initialization failed!", shouldDisplayLocally: true, keepOpen: true);
+                ShowError("Order initialization failed!");
                 return;
             }
 
@@ -55,7 +53,7 @@ public class CheckoutPageVM : PageVMBase
             var resultPageData = await GetPageDataAsync();
             if (resultPageData.IsNotSuccess())
             {
-                ShowError(resultPageData, shouldDisplayLocally: true, keepOpen: true);
+                ShowError(resultPageData);
                 return;
             }
 
@@ -66,11 +64,11 @@ public class CheckoutPageVM : PageVMBase
             WeakReferenceMessenger.Default.Send(new OutletMessage(Outlet));
 
             // Procedures
-            ProgressStop(scrollTop: true);
+            ProgressStop();
 
             if (NullChecker.IsNull(Outlet.Address))
             {
-                ShowError("Outlet Address is missing!", shouldDisplayLocally: true, keepOpen: true);
+                ShowError("Outlet Address is missing!");
             }
 
             #endregion
@@ -183,7 +181,7 @@ public class CheckoutPageVM : PageVMBase
             var resultGetCoords = await GetCoordinatesFromPostcodeAsync(address.Postcode);
             if (resultGetCoords.IsNotSuccess())
             {
-                ShowError("Invalid Postcode", shouldDisplayLocally: true, keepOpen: true);
+                ShowError("Invalid Postcode");
                 SetSelectedAddress(null);
                 return;
             }
@@ -205,7 +203,7 @@ public class CheckoutPageVM : PageVMBase
             address.DeliveryChargeInfoMessage = "";
             address.DeliveryChargeErrorMessage = resultDeliveryAddress.Message;
 
-            ShowError("Failed to get the delivery charge!", shouldDisplayLocally: true, keepOpen: true);
+            ShowError("Failed to get the delivery charge!");
         }
         // Success Case
         else
@@ -288,12 +286,12 @@ public class CheckoutPageVM : PageVMBase
 
         if (resultCalculate.IsNotSuccess())
         {
-            ProgressStop(scrollTop: true);
+            ProgressStop();
             return Result<(bool, double, decimal, decimal)>.FailMessage(resultCalculate.Message);
         }
 
         // Procedures
-        ProgressStop(scrollTop: true);
+        ProgressStop();
 
         return Result<(bool, double, decimal, decimal)>.OkData((
                                                                    resultCalculate.Data.CanDeliver,
@@ -319,7 +317,7 @@ public class CheckoutPageVM : PageVMBase
     {
         if (OrderService.Order.PaymentType?.Id != PaymentTypeDefinitions.Cash.Id)
         {
-            ShowError("Invalid payment type!?", shouldDisplayLocally: true);
+            ShowError("Invalid payment type!?");
             return;
         }
 
@@ -329,7 +327,7 @@ public class CheckoutPageVM : PageVMBase
 
         if (resultCreate.IsNotSuccess())
         {
-            ShowError(resultCreate, shouldDisplayLocally: true);
+            ShowError(resultCreate);
             return;
         }
 
@@ -337,7 +335,7 @@ public class CheckoutPageVM : PageVMBase
 
         NavigateToOrderTrack(resultCreate.Data.OrderId.ToString());
 
-        ProgressStop(scrollTop: true);
+        ProgressStop();
     }
 
     internal async void PlaceOrderWithStripe()
@@ -346,7 +344,7 @@ public class CheckoutPageVM : PageVMBase
 
         if (OrderService.Order.PaymentType?.Id != PaymentTypeDefinitions.Stripe.Id)
         {
-            ShowError("Invalid payment type!?", shouldDisplayLocally: true);
+            ShowError("Invalid payment type!?");
             return;
         }
 
@@ -354,7 +352,7 @@ public class CheckoutPageVM : PageVMBase
 
         if (resultCreate.IsNotSuccess())
         {
-            ShowError(resultCreate, shouldDisplayLocally: true);
+            ShowError(resultCreate);
             return;
         }
 
@@ -366,7 +364,7 @@ public class CheckoutPageVM : PageVMBase
 
         NavM.NavigateTo(NavS.CheckoutCard, false, false);
 
-        ProgressStop(scrollTop: true);
+        ProgressStop();
     }
 
     // Create the order
@@ -378,37 +376,37 @@ public class CheckoutPageVM : PageVMBase
 
         if (NullChecker.IsNull(Outlet))
         {
-            ShowError("Outlet is not initialized!", shouldDisplayLocally: true);
+            ShowError("Outlet is not initialized!");
             return Result<OrderCreateResponse>.Fail();
         }
 
         if (Outlet.OrderingEnabled == false)
         {
-            ShowError("Outlet doesn't allow ordering!", shouldDisplayLocally: true);
+            ShowError("Outlet doesn't allow ordering!");
             return Result<OrderCreateResponse>.Fail();
         }
 
         if (NullChecker.IsNull(OrderService.Order))
         {
-            ShowError("Order is not initialized!", shouldDisplayLocally: true);
+            ShowError("Order is not initialized!");
             return Result<OrderCreateResponse>.Fail();
         }
 
         if (NullChecker.IsNull(OrderService.Order.OrderType))
         {
-            ShowError("Select an Order Type!", shouldDisplayLocally: true);
+            ShowError("Select an Order Type!");
             return Result<OrderCreateResponse>.Fail();
         }
 
         if (NullChecker.IsNull(OrderService.Order.PaymentType))
         {
-            ShowError("Select a Payment Type!", shouldDisplayLocally: true);
+            ShowError("Select a Payment Type!");
             return Result<OrderCreateResponse>.Fail();
         }
 
         if (ExpectedAt.HasValue == false)
         {
-            ShowError("Choose a valid Order time!", shouldDisplayLocally: true);
+            ShowError("Choose a valid Order time!");
             return Result<OrderCreateResponse>.Fail();
         }
 
@@ -467,13 +465,13 @@ public class CheckoutPageVM : PageVMBase
         }
         else
         {
-            ShowError("Invalid settings!", shouldDisplayLocally: true);
+            ShowError("Invalid settings!");
             return Result<OrderCreateResponse>.Fail();
         }
 
         if (resultRequest.IsNotSuccess())
         {
-            ShowError(resultRequest, shouldDisplayLocally: true);
+            ShowError(resultRequest);
             return Result<OrderCreateResponse>.Fail();
         }
 
@@ -483,7 +481,7 @@ public class CheckoutPageVM : PageVMBase
         {
             PaymentError = resultCreate.Message;
 
-            ProgressStop(scrollTop: true);
+            ProgressStop();
 
             return Result<OrderCreateResponse>.Fail();
         }

@@ -27,7 +27,7 @@ public class ToastsComponentBase : ComponentVMBase, IDisposable
     {
         if (t == NotificationType.Error)
             return "danger";
-        if (t == NotificationType.Information)
+        if (t == NotificationType.Info)
             return "info";
         if (t == NotificationType.Success)
             return "success";

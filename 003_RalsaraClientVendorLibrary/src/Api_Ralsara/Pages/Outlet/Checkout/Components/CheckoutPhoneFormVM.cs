@@ -5,15 +5,10 @@ using System.Net.Http.Json;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.Extensions.Configuration;
-using Ralsara.Shared.Domains.Payment.Requests;
-using Ralsara.Shared.Domains.Payment.Dtos;
-using Ralsara.Client.Vendor.Library.Components;
 using Ralsara.Client.Vendor.Library.Utils.FormClasses;
 using Ralsara.Shared.Definitions;
 using Blazored.LocalStorage;
-using Ralsara.Client.Vendor.Library.Messages;
 using CommunityToolkit.Mvvm.Messaging;
-using Ralsara.Shared.Domains.Order.Requests;
 using Ralsara.Shared.Domains.Customer.Dtos;
 using Ralsara.Shared.Domains;
 

@@ -1,11 +1,9 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Configuration;
-using Ralsara.Client.Vendor.Library.Components;
 using Ralsara.Client.Vendor.Library.Utils;
 using Ralsara.Client.Vendor.Library.Utils.FormClasses;
 using Ralsara.Shared.Definitions;
 using Blazored.LocalStorage;
-using Ralsara.Client.Vendor.Library.Messages;
 using Ralsara.Shared.Helpers;
 using Ralsara.Shared.Helpers.Classes;
 using CommunityToolkit.Mvvm.Messaging;

@@ -1,6 +1,5 @@
 using Ralsara.Client.Vendor.Library.Shared.Controls;
 using Ralsara.Client.Vendor.Library.Shared.Layouts.LayoutCommon;
-using Ralsara.Shared.DataModel;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.AspNetCore.Components.Forms;

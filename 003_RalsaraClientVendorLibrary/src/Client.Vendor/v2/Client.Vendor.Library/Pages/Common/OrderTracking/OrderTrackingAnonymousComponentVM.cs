@@ -1,7 +1,6 @@
 using Ralsara.Client.Vendor.Library.Utils.Dev;
 using Ralsara.Shared.VendorApp.Domains.Order.Requests;
 using Ralsara.Shared.Domains.Order.Dtos;
-using Ralsara.Shared.Http;
 using Ralsara.Shared.Utils;
 using Microsoft.AspNetCore.Components;
 

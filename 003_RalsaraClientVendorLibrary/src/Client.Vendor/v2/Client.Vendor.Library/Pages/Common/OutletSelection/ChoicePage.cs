@@ -1,7 +1,6 @@
 using Ralsara.Client.Vendor.Library.Shared.Layouts.LayoutCommon;
 using Ralsara.Client.Vendor.Library.Shared.Components.Placeholders;
 using Ralsara.Client.Vendor.Library.Utils.Dev;
-using Ralsara.Shared.Http;
 using Ralsara.Shared.VendorApp.Domains.Outlet.Requests;
 using Ralsara.Shared.Utils.Extensions;
 using Microsoft.AspNetCore.Components;

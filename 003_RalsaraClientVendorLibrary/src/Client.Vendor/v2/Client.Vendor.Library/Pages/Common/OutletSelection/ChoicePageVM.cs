@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using Ralsara.Client.Vendor.Library.Utils.Dev;
 using Ralsara.Shared.Domains.Outlet.Dtos;
-using Ralsara.Shared.Http;
 using Ralsara.Shared.Utils;
 using Ralsara.Shared.VendorApp.Domains.Outlet.Requests;
 using Ralsara.Shared.Utils.Extensions;

@@ -35,5 +35,3 @@ app.UseStaticFiles(new StaticFileOptions
 });
 
 app.Run();
-
-public partial class Program;

@@ -11,6 +11,8 @@ builder.Services.AddRalsaraVendorApp(builder.Configuration);
 
 var app = builder.Build();
 
+// An unknown address loads the app too, whose router hands it to the library's NotFoundNavigation.
+app.UseStatusCodePagesWithReExecute("/");
 app.UseAntiforgery();
 app.MapStaticAssets();
 

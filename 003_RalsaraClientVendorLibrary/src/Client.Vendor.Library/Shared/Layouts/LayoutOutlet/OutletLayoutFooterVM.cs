@@ -16,7 +16,7 @@ public class OutletLayoutFooterVM : LayoutComponentBase , IDisposable
 
     protected override void OnInitialized()
     {
-        WeakReferenceMessenger.Default.Register<OutletMessage>(this, (r, m) =>
+        WeakReferenceMessenger.Default.RegisterInCircuit<OutletMessage>(this, (r, m) =>
         {
             HandleOutletMessage(m);
         });

@@ -18,7 +18,7 @@ public class OutletLayoutHeaderVM : LayoutComponentBase, IDisposable
 
     protected override void OnInitialized()
     {
-        WeakReferenceMessenger.Default.Register<OutletMessage>(this, (r, m) =>
+        WeakReferenceMessenger.Default.RegisterInCircuit<OutletMessage>(this, (r, m) =>
         {
             HandleOutletMessage(m);
         });

@@ -19,7 +19,7 @@ public class BasketVM : Microsoft.AspNetCore.Components.ComponentBase
 	protected override void OnInitialized()
 	{
 		// Register messages
-		WeakReferenceMessenger.Default.Register<OrderChangedMessage>(this,
+		WeakReferenceMessenger.Default.RegisterInCircuit<OrderChangedMessage>(this,
 			(_, _) =>
 			{
 				BasketItems?.GetSummarizedProducts();

@@ -17,7 +17,7 @@ public class BasketDialogTriggerButtonVM : ComponentVMBase, IDisposable
 	protected override void OnInitialized()
 	{
 		// Register messages
-		WeakReferenceMessenger.Default.Register<OrderChangedMessage>(this, (_, _) => { HandleOrderChangedMessage(); });
+		WeakReferenceMessenger.Default.RegisterInCircuit<OrderChangedMessage>(this, (_, _) => { HandleOrderChangedMessage(); });
 
 		// Base processing
 		base.OnInitialized();

@@ -23,7 +23,7 @@ public class PopupsAndBannersComponentVM : ComponentBase, IDisposable
     protected override void OnInitialized()
     {
         // WeakReferenceMessenger registration
-        WeakReferenceMessenger.Default.Register<OutletMessage>(this, (_, m) => { HandleOutletMessage(m); });
+        WeakReferenceMessenger.Default.RegisterInCircuit<OutletMessage>(this, (_, m) => { HandleOutletMessage(m); });
 
         CarouselId = "carousel_" + Guid.NewGuid();
         ModalId = "modal_" + Guid.NewGuid();

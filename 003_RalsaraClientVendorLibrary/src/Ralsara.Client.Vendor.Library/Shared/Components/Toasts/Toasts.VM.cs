@@ -18,7 +18,7 @@ public class ToastsComponentBase : ComponentVMBase, IDisposable
     protected override void OnInitialized()
     {
         // WeakReferenceMessenger registration
-        WeakReferenceMessenger.Default.Register<ToastMessage>(this, (_, m) => { HandleToastMessage(m); });
+        WeakReferenceMessenger.Default.RegisterInCircuit<ToastMessage>(this, (_, m) => { HandleToastMessage(m); });
 
         base.OnInitialized();
     }

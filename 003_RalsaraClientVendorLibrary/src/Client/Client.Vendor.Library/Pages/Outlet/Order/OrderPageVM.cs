@@ -36,7 +36,7 @@ public class OrderPageVM : PageVMBase, IDisposable
 
     protected override void OnInitialized()
     {
-        WeakReferenceMessenger.Default.Register<OrderPageVM, Utils.ComponentMessages.OrderServiceMessages.OrderChangedMessage>(this, (r, m) =>
+        WeakReferenceMessenger.Default.RegisterInCircuit<Utils.ComponentMessages.OrderServiceMessages.OrderChangedMessage>(this, (r, m) =>
         {
             StateHasChanged();
         });

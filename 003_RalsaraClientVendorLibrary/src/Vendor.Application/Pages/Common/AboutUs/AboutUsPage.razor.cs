@@ -1,0 +1,29 @@
+using Ralsara.Client.Vendor.Library.Services.Navigation;
+using Ralsara.Client.Vendor.Library.Utils.Dev;
+using Ralsara.Shared.Definitions;
+using Ralsara.Shared.Utils;
+using Ralsara.Shared.VendorApp.Domains.Vendor.Requests.CustomPage;
+
+namespace Ralsara.Client.Vendor.Library.Pages.Common.AboutUs;
+
+public class AboutUsPageVM : PageVMBase
+{
+    protected override async Task OnInitializedAsync()
+    {
+        GetAboutPageContent();
+        await base.OnInitializedAsync();
+    }
+
+    private async void GetAboutPageContent()
+    {
+        Result<CustomPageGetResponse> pageResult = await Was.PostAsync<CustomPageGetResponse>(new CustomPageGetRequest(VendorService.VendorInfo.VendorId, CustomPageTypeDefinitions.AboutUs.Id));
+        if (!pageResult.IsSuccess() || pageResult.Data?.CustomPage == null || !pageResult.Data.CustomPage.IsEnabled)
+        {
+            NavM.NavigateTo(NavS.Index, false, false);
+            return;
+        }
+        this.FullHtmlContent = pageResult.Data.CustomPage.FullHtmlContent;
+        StateHasChanged();
+    }
+    internal string FullHtmlContent { get; set; }
+}

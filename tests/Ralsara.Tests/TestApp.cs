@@ -1,4 +1,4 @@
-using System.Text.Json;
+using System.Collections.Concurrent;
 using Bunit;
 using Bunit.TestDoubles;
 using Microsoft.AspNetCore.Components;
@@ -8,11 +8,13 @@ using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.JSInterop;
 using Ralsara.Api.Stub;
+using Ralsara.Client.Vendor.Library.Services;
 using Ralsara.Client.Vendor.Library.Shared;
 using Ralsara.Client.Vendor.Web;
 using Ralsara.Client.Vendor.Web.Components;
 using Ralsara.Shared.ApiUtils;
 using Ralsara.Shared.Services;
+using Ralsara.Shared.VendorApp.Domains.Authentication.Requests;
 
 namespace Ralsara.Tests;
 
@@ -30,18 +32,18 @@ public class StubServer(Dictionary<string, string?>? settings = null) : WebAppli
 /// <summary>The browser as the web app's JS sees it: a local storage, Stripe.js declining, everything else answered empty.</summary>
 public class FakeBrowser : IJSRuntime
 {
-    public Dictionary<string, string> LocalStorage { get; } = [];
-    public List<(string Identifier, object?[] Args)> Invocations { get; } = [];
+    public ConcurrentDictionary<string, string> LocalStorage { get; } = [];
+    public ConcurrentQueue<(string Identifier, object?[] Args)> Invocations { get; } = [];
 
     public ValueTask<TValue> InvokeAsync<TValue>(string identifier, object?[]? args)
     {
         args ??= [];
-        Invocations.Add((identifier, args));
+        Invocations.Enqueue((identifier, args));
         object? result = identifier switch
         {
             "localStorageGetItem" or "localStorage.getItem" => LocalStorage.GetValueOrDefault((string)args[0]!),
             "localStorageSetItem" or "localStorage.setItem" => LocalStorage[(string)args[0]!] = (string)args[1]!,
-            "localStorageRemoveItem" or "localStorage.removeItem" => LocalStorage.Remove((string)args[0]!),
+            "localStorageRemoveItem" or "localStorage.removeItem" => LocalStorage.TryRemove((string)args[0]!, out _),
             "paymentstripeInit" => "",
             "paymentstripePayAsync" => "Your card was declined.",
             _ => null,
@@ -61,6 +63,8 @@ public class VendorAppContext : BunitContext
     public FakeBrowser Browser { get; } = new();
     public BunitNavigationManager Nav => Services.GetRequiredService<BunitNavigationManager>();
     public WebApiService Api => Services.GetRequiredService<WebApiService>();
+
+    static VendorAppContext() => DefaultWaitTimeout = TimeSpan.FromSeconds(10);
 
     public VendorAppContext(Dictionary<string, string?>? stubSettings = null)
     {
@@ -90,11 +94,23 @@ public class VendorAppContext : BunitContext
         return app;
     }
 
-    /// <summary>Logs the seeded customer in as the login page does and keeps the tokens in the fake browser.</summary>
-    public void StoreTokens(string jwtToken, string refreshToken)
+    /// <summary>Clicks the first element of the selector whose text contains the given text, once it is there.</summary>
+    public static void Click(IRenderedComponent<Routes> app, string text, string selector = "button") =>
+        app.WaitForAssertion(() => app.FindAll(selector).First(e => e.TextContent.Contains(text)).Click(), TimeSpan.FromSeconds(10));
+
+    /// <summary>Adds a product on the order page as a customer does: its Add button, then the dialog's Add.</summary>
+    public static void AddToBasket(IRenderedComponent<Routes> app, string addButton)
     {
-        Browser.LocalStorage["jwtToken"] = JsonSerializer.Serialize(jwtToken);
-        Browser.LocalStorage["refreshToken"] = JsonSerializer.Serialize(refreshToken);
+        Click(app, addButton);
+        app.Find(".modal-dialog-scrollable .modal-footer button.btn-primary").Click();
+    }
+
+    /// <summary>Logs a customer in as the login page does: the stand-in's tokens, kept by the authentication state provider.</summary>
+    public async Task LogInAsync(string email = "jane@example.com", string password = "Password1!")
+    {
+        var login = await Api.PostAsync<AuthenticateCustomerResponse>(new AuthenticateCustomerRequest(Stub.Data.Vendor.VendorId, email, password));
+        Assert.True(login.IsSuccess(), login.Message);
+        await Services.GetRequiredService<CustomAuthenticationStateProvider>().MarkUserAsAuthenticated(login.Data.JwtToken, login.Data.RefreshToken);
     }
 
     protected override void Dispose(bool disposing)

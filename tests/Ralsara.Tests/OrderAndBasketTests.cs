@@ -1,0 +1,86 @@
+using Bunit;
+using Microsoft.Extensions.DependencyInjection;
+using Ralsara.Client.Vendor.Library.Services.Order;
+using static Ralsara.Tests.VendorAppContext;
+
+namespace Ralsara.Tests;
+
+/// <summary>Order page, product options, deals and basket.</summary>
+public class OrderAndBasketTests
+{
+    [Fact]
+    public void Order_page_lists_the_menu_categories_and_an_unknown_outlet_does_not_crash()
+    {
+        using var app = new VendorAppContext();
+
+        var page = app.Open("/high-street/order");
+
+        page.WaitForAssertion(() => Assert.Contains("Classic Burger", page.Markup));
+        Assert.True(page.Markup.IndexOf("Pizzas") < page.Markup.IndexOf("Burgers") && page.Markup.IndexOf("Burgers") < page.Markup.IndexOf("Drinks"));
+        Assert.Contains("Buy one get one free!", page.Markup);
+
+        using var other = new VendorAppContext();
+        var unknown = other.Open("/nowhere/order");
+        unknown.WaitForAssertion(() => Assert.Contains("Failed to load the Menu!", unknown.Markup));
+    }
+
+    [Fact]
+    public void Options_keep_to_their_groups_maximum_and_the_product_goes_in_with_its_total()
+    {
+        using var app = new VendorAppContext();
+        var page = app.Open("/high-street/order");
+        var order = app.Services.GetRequiredService<OrderService>();
+
+        Click(page, "Add £8.00");
+        foreach (var topping in new[] { "Mushrooms", "Olives", "Jalapeños" })
+        {
+            page.FindAll(".modal-dialog-scrollable .form-check").First(q => q.TextContent.Contains(topping)).QuerySelector("input")!.Change(true);
+        }
+        page.FindAll(".modal-dialog-scrollable .form-check").First(q => q.TextContent.Contains("Mushrooms")).QuerySelectorAll("button")[1].Click();
+        page.Find(".modal-dialog-scrollable .modal-footer button.btn-primary").Click();
+        Assert.Contains("Please select all required options", page.Find(".modal-dialog-scrollable .modal-footer").TextContent);
+
+        page.FindAll(".modal-dialog-scrollable .form-check").First(q => q.TextContent.Contains("Hot")).QuerySelector("input")!.Change(true);
+        page.Find(".modal-dialog-scrollable .modal-footer button.btn-primary").Click();
+
+        var margherita = Assert.Single(order.Order!.SelectedProducts);
+        Assert.Equal(1, margherita.SelectedOptions.Single(q => q.Name == "Mushrooms").Quantity);
+        Assert.Equal(10.30m, margherita.TotalPrice); // 8.00 + 0.80 + 0.60 + 0.70 + 0.20
+    }
+
+    [Fact]
+    public void Meal_adds_its_price_and_a_bogof_pair_shows_its_discount_in_the_basket()
+    {
+        using var app = new VendorAppContext();
+        var page = app.Open("/high-street/order");
+        var order = app.Services.GetRequiredService<OrderService>();
+
+        Click(page, "Meal £10.00");
+        page.FindAll(".modal-dialog-scrollable .form-check").First(q => q.TextContent.Contains("Lemonade")).QuerySelector("input")!.Change(true);
+        page.Find(".modal-dialog-scrollable .modal-footer button.btn-primary").Click();
+        AddToBasket(page, "Add £8.00");
+        AddToBasket(page, "Add £9.50");
+
+        Assert.Contains(order.Order!.SelectedProducts, q => q.Name == "Classic Burger Meal" && q.TotalPrice == 10.00m);
+        Assert.Equal(8.00m, order.Order.ProductDiscount);
+        page.WaitForAssertion(() => Assert.Contains("£19.50", page.Find(".card-footer").TextContent)); // 10.00 + 8.00 + 9.50 - 8.00
+    }
+
+    [Fact]
+    public void Removing_a_basket_item_updates_the_total_and_the_basket_outlives_a_reload()
+    {
+        using var app = new VendorAppContext();
+        var page = app.Open("/high-street/order");
+        AddToBasket(page, "Add £1.50");
+        AddToBasket(page, "Add £6.50");
+        page.WaitForAssertion(() => Assert.Contains("£6.70", page.Find(".card-footer").TextContent)); // 1.50 + 6.50 - 20%
+
+        page.FindAll("a[data-bs-title='Remove from cart']")[0].Click();
+
+        page.WaitForAssertion(() => Assert.Contains("£5.20", page.Find(".card-footer").TextContent));
+        using var reloaded = new VendorAppContext();
+        foreach (var item in app.Browser.LocalStorage) { reloaded.Browser.LocalStorage[item.Key] = item.Value; }
+        var again = reloaded.Open("/high-street/order");
+        again.WaitForAssertion(() => Assert.Contains("Chicken Burger", again.Find(".list-group").TextContent));
+    }
+}

@@ -1,6 +1,7 @@
 using System.Collections.Concurrent;
 using Bunit;
 using Bunit.TestDoubles;
+using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
@@ -80,6 +81,7 @@ public class VendorAppContext : BunitContext
 
         Services.AddSingleton<IConfiguration>(config);
         Services.AddRalsaraVendorApp(config);
+        Services.AddTransient<IAuthorizationService, DefaultAuthorizationService>(); // in place of bUnit's placeholder
         Services.AddHttpClient(WebApiService.HttpClientName).ConfigurePrimaryHttpMessageHandler(() => Stub.Server.CreateHandler());
         Services.AddHttpClient(VendorImageService.HttpClientName).ConfigurePrimaryHttpMessageHandler(() => Stub.Server.CreateHandler());
         Services.AddSingleton<IJSRuntime>(Browser);

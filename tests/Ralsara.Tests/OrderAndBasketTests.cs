@@ -25,6 +25,19 @@ public class OrderAndBasketTests
     }
 
     [Fact]
+    public void An_outlet_closed_today_says_so_with_its_opening_times()
+    {
+        using var app = new VendorAppContext();
+        var parkRoad = app.Stub.Data.Outlets[1];
+        parkRoad.OpenTimes!.RemoveAll(q => q.Day == DateTimeOffset.Now.DayOfWeek);
+
+        var page = app.Open("/park-road/order");
+
+        page.WaitForAssertion(() => Assert.Contains("We're closed today!", page.Markup));
+        Assert.Contains(parkRoad.OpenTimes[0].Day.ToString(), page.Markup);
+    }
+
+    [Fact]
     public void Options_keep_to_their_groups_maximum_and_the_product_goes_in_with_its_total()
     {
         using var app = new VendorAppContext();

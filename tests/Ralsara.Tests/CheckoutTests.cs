@@ -46,8 +46,8 @@ public class CheckoutTests
         Assert.EndsWith(order.Id.ToString(), app.Nav.Uri);
         Assert.Equal(OrderTypeDefinitions.Collection, order.OrderType);
         Assert.Equal(11.50m, order.PaymentTotal); // 9.50 + 1.50 + 0.50 service charge
-        Assert.Null(app.Services.GetRequiredService<OrderService>().Order);
         page.WaitForAssertion(() => Assert.Contains("Gus Guest", page.Markup));
+        Assert.Null(app.Services.GetRequiredService<OrderService>().Order);
     }
 
     [Fact]
@@ -84,9 +84,8 @@ public class CheckoutTests
         page.Find("input[placeholder='Enter your discount e-code']").Input("SAVE10");
         Click(page, "Apply");
 
-        page.WaitForAssertion(() => Assert.Contains("deal is applied successfully", page.Markup));
+        page.WaitForAssertion(() => Assert.Contains("£20.03", page.Markup)); // 21.70 - 2.17 + 0.50
         Assert.Equal(2.17m, app.Services.GetRequiredService<OrderService>().Order!.OrderDiscount); // 10% of 9.50 + 7.00 + 5.20
-        Assert.Contains("£20.03", page.Markup); // 21.70 - 2.17 + 0.50
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 using Bunit;
 using Microsoft.Extensions.DependencyInjection;
 using Ralsara.Api.Stub;
+using Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout;
 using Ralsara.Client.Vendor.Library.Services.Order;
 using Ralsara.Client.Vendor.Web.Components;
 using Ralsara.Shared.Definitions;
@@ -15,10 +16,10 @@ public class CheckoutTests
     /// <summary>A basket filled on the order page, then the checkout page.</summary>
     private static IRenderedComponent<Routes> Checkout(VendorAppContext app, params string[] addButtons)
     {
-        var page = app.Open("/high-street/order");
+        var page = app.OpenOrderPage();
         foreach (var add in addButtons) { AddToBasket(page, add); }
         app.Nav.NavigateTo("/checkout");
-        page.WaitForElement("#first-name");
+        page.WaitForState(() => app.Services.GetRequiredService<OrderService>().Order?.PaymentType != null && !page.FindComponent<CheckoutPage>().Instance.IsLoading);
         return page;
     }
 
@@ -110,7 +111,7 @@ public class CheckoutTests
     {
         using var app = new VendorAppContext();
         app.Stub.Data.Outlets[0].EnableGuestCheckout = false;
-        var page = app.Open("/high-street/order");
+        var page = app.OpenOrderPage();
         AddToBasket(page, "Add £9.50");
 
         app.Nav.NavigateTo("/checkout");

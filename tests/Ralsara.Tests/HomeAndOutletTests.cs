@@ -42,7 +42,7 @@ public class HomeAndOutletTests
     }
 
     [Fact]
-    public void Map_draws_every_outlet_and_picking_one_opens_its_order_page()
+    public async Task Map_draws_every_outlet_and_picking_one_opens_its_order_page()
     {
         using var app = new VendorAppContext();
         var home = app.Open("/");
@@ -50,7 +50,7 @@ public class HomeAndOutletTests
         string[] Drawn() => app.Browser.Invocations.Where(q => q.Identifier == "addOutletToMap").Select(q => ((OutletDto)q.Args[0]!).FriendlyId!).ToArray();
         SpinWait.SpinUntil(() => Drawn().Length == 2, TimeSpan.FromSeconds(10));
         Assert.Equal(["high-street", "park-road"], Drawn());
-        home.InvokeAsync(() => home.FindComponent<OutletMapComponent>().Instance.OutletSelected("park-road"));
+        await home.InvokeAsync(() => home.FindComponent<OutletMapComponent>().Instance.OutletSelected("park-road"));
 
         Assert.EndsWith("/park-road/order", app.Nav.Uri);
     }

@@ -13,7 +13,7 @@ public class OrderAndBasketTests
     {
         using var app = new VendorAppContext();
 
-        var page = app.Open("/high-street/order");
+        var page = app.OpenOrderPage();
 
         page.WaitForAssertion(() => Assert.Contains("Classic Burger", page.Markup));
         Assert.True(page.Markup.IndexOf("Pizzas") < page.Markup.IndexOf("Burgers") && page.Markup.IndexOf("Burgers") < page.Markup.IndexOf("Drinks"));
@@ -41,7 +41,7 @@ public class OrderAndBasketTests
     public void Options_keep_to_their_groups_maximum_and_the_product_goes_in_with_its_total()
     {
         using var app = new VendorAppContext();
-        var page = app.Open("/high-street/order");
+        var page = app.OpenOrderPage();
         var order = app.Services.GetRequiredService<OrderService>();
 
         Click(page, "Add £8.00");
@@ -65,12 +65,12 @@ public class OrderAndBasketTests
     public void Meal_adds_its_price_and_a_bogof_pair_shows_its_discount_in_the_basket()
     {
         using var app = new VendorAppContext();
-        var page = app.Open("/high-street/order");
+        var page = app.OpenOrderPage();
         var order = app.Services.GetRequiredService<OrderService>();
 
         Click(page, "Meal £10.00");
         page.FindAll(".modal-dialog-scrollable .form-check").First(q => q.TextContent.Contains("Lemonade")).QuerySelector("input")!.Change(true);
-        page.Find(".modal-dialog-scrollable .modal-footer button.btn-primary").Click();
+        ConfirmDialog(page);
         AddToBasket(page, "Add £8.00");
         AddToBasket(page, "Add £9.50");
 
@@ -83,7 +83,7 @@ public class OrderAndBasketTests
     public void Removing_a_basket_item_updates_the_total_and_the_basket_outlives_a_reload()
     {
         using var app = new VendorAppContext();
-        var page = app.Open("/high-street/order");
+        var page = app.OpenOrderPage();
         AddToBasket(page, "Add £1.50");
         AddToBasket(page, "Add £6.50");
         page.WaitForAssertion(() => Assert.Contains("£6.70", page.Find(".card-footer").TextContent)); // 1.50 + 6.50 - 20%
@@ -93,7 +93,7 @@ public class OrderAndBasketTests
         page.WaitForAssertion(() => Assert.Contains("£5.20", page.Find(".card-footer").TextContent));
         using var reloaded = new VendorAppContext();
         foreach (var item in app.Browser.LocalStorage) { reloaded.Browser.LocalStorage[item.Key] = item.Value; }
-        var again = reloaded.Open("/high-street/order");
+        var again = reloaded.OpenOrderPage();
         again.WaitForAssertion(() => Assert.Contains("Chicken Burger", again.Find(".list-group").TextContent));
     }
 }

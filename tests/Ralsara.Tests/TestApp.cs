@@ -9,7 +9,9 @@ using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.JSInterop;
 using Ralsara.Api.Stub;
+using Ralsara.Client.Vendor.Library.Pages.Outlet.Order;
 using Ralsara.Client.Vendor.Library.Services;
+using Ralsara.Client.Vendor.Library.Services.Order;
 using Ralsara.Client.Vendor.Library.Shared;
 using Ralsara.Client.Vendor.Web;
 using Ralsara.Client.Vendor.Web.Components;
@@ -96,6 +98,15 @@ public class VendorAppContext : BunitContext
         return app;
     }
 
+    /// <summary>Opens an outlet's order page and waits until its order is set up, as a customer waits for the menu.</summary>
+    public IRenderedComponent<Routes> OpenOrderPage(string outletFriendlyId = "high-street")
+    {
+        var page = Open($"/{outletFriendlyId}/order");
+        var order = Services.GetRequiredService<OrderService>();
+        page.WaitForState(() => order.Order?.OrderType != null && !page.FindComponent<OrderPage>().Instance.IsLoading);
+        return page;
+    }
+
     /// <summary>Clicks the first element of the selector whose text contains the given text, once it is there.</summary>
     public static void Click(IRenderedComponent<Routes> app, string text, string selector = "button") =>
         app.WaitForAssertion(() => app.FindAll(selector).First(e => e.TextContent.Contains(text)).Click(), TimeSpan.FromSeconds(10));
@@ -104,7 +115,14 @@ public class VendorAppContext : BunitContext
     public static void AddToBasket(IRenderedComponent<Routes> app, string addButton)
     {
         Click(app, addButton);
+        ConfirmDialog(app);
+    }
+
+    /// <summary>The product dialog's Add; the dialog clears itself a moment after it closes, and the next product waits for that.</summary>
+    public static void ConfirmDialog(IRenderedComponent<Routes> app)
+    {
         app.Find(".modal-dialog-scrollable .modal-footer button.btn-primary").Click();
+        app.WaitForAssertion(() => Assert.Equal("", app.Find(".modal-dialog-scrollable .modal-title").TextContent.Trim()));
     }
 
     /// <summary>Logs a customer in as the login page does: the stand-in's tokens, kept by the authentication state provider.</summary>

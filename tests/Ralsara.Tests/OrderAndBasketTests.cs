@@ -18,6 +18,7 @@ public class OrderAndBasketTests
         page.WaitForAssertion(() => Assert.Contains("Classic Burger", page.Markup));
         Assert.True(page.Markup.IndexOf("Pizzas") < page.Markup.IndexOf("Burgers") && page.Markup.IndexOf("Burgers") < page.Markup.IndexOf("Drinks"));
         Assert.Contains("Buy one get one free!", page.Markup);
+        Assert.StartsWith("/high-street/order#", page.Find(".category-nav-link").GetAttribute("href")); // scrolls on this page, not home
 
         using var other = new VendorAppContext();
         var unknown = other.Open("/nowhere/order");
@@ -88,7 +89,11 @@ public class OrderAndBasketTests
         AddToBasket(page, "Add £6.50");
         page.WaitForAssertion(() => Assert.Contains("£6.70", page.Find(".card-footer").TextContent)); // 1.50 + 6.50 - 20%
 
-        page.FindAll("a[data-bs-title='Remove from cart']")[0].Click();
+        // Only the basket dialog's Checkout dismisses a modal, and the remove link keeps the browser on the page.
+        Assert.All(page.FindAll(".card-footer button"), q => Assert.Equal(q.Closest(".modal") != null, q.HasAttribute("data-bs-dismiss")));
+        var remove = page.FindAll("a[data-bs-title='Remove from cart']")[0];
+        Assert.True(remove.HasAttribute("blazor:onclick:preventDefault"));
+        remove.Click();
 
         page.WaitForAssertion(() => Assert.Contains("£5.20", page.Find(".card-footer").TextContent));
         using var reloaded = new VendorAppContext();

@@ -16,7 +16,7 @@ app.UseStatusCodePagesWithReExecute("/");
 app.UseAntiforgery();
 app.MapStaticAssets();
 
-// Bootstrap and Bootstrap Icons, installed from npm by `npm ci` in this folder.
+// Bootstrap, Bootstrap Icons and Flickity, installed from npm by `npm ci` in this folder.
 var nodeModules = Path.Combine(builder.Environment.ContentRootPath, "node_modules");
 if (Directory.Exists(nodeModules))
 {

@@ -1,4 +1,5 @@
-// The browser side of the vendor library's AppJS and OrderService, over Bootstrap's JS.
+// The browser side of the vendor library's AppJS and OrderService, over Bootstrap's JS and Flickity.
+// The outlet map is a stand-in for a map renderer: a plain list of outlet markers in #outlet-map.
 
 function bootstrapElement(id) {
     return document.getElementById(id);
@@ -14,11 +15,10 @@ window.addCss = function (cssUrl) {
     document.head.appendChild(link);
 };
 
-// The category navigation scrolls sideways; no carousel library is loaded.
+// A Flickity carousel on each element of the selector, such as the order page's row of category links.
 window.flickityInit = function (selector) {
     document.querySelectorAll(selector).forEach(function (element) {
-        element.style.overflowX = "auto";
-        element.style.flexWrap = "nowrap";
+        new Flickity(element, { cellAlign: "left", contain: true, pageDots: false, prevNextButtons: false });
     });
 };
 

@@ -97,7 +97,7 @@ public class OrderPage : OrderPageVM
             builder.AddAttribute(36, "class", "carousel-cell");
             builder.OpenComponent<AnchorLinkComponent>(37);
             builder.AddComponentParameter(38, "class", "category-nav-link text-bg-tertiary");
-            builder.AddComponentParameter(39, "href", $"#{category.Id}");
+            builder.AddComponentParameter(39, "href", $"{Services.Navigation.NavS.Order(this.OutletFriendlyId)}#{category.Id}");
             builder.AddAttribute(40, "ChildContent", (RenderFragment)(linkBuilder => linkBuilder.AddContent(41, category.Name)));
             builder.CloseComponent();
             builder.CloseElement();

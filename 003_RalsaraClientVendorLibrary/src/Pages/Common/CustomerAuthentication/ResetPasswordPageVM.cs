@@ -1,6 +1,5 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using FluentValidation;
 using Ralsara.Client.Vendor.Library.Utils.Dev;
 using Ralsara.Client.Vendor.Library.Services.Navigation;
 using Ralsara.Client.Vendor.Library.Utils.FormClasses;

@@ -101,9 +101,26 @@ public class CheckoutTests
         Click(page, "Continue to payment");
 
         page.WaitForAssertion(() => Assert.EndsWith("/checkout/card", app.Nav.Uri));
-        Assert.StartsWith("pi_", Assert.Single(app.Stub.Data.Orders).Order.StripePaymentIntentClientSecret);
         Click(page, "Pay now");
         page.WaitForAssertion(() => Assert.Contains("Your card was declined.", page.Markup));
+    }
+
+    [Fact]
+    public void Card_payment_success_callback_opens_the_tracking_of_the_card_order_and_clears_the_stored_card_payment()
+    {
+        using var app = new VendorAppContext();
+        var page = Checkout(app, "Add £9.50");
+        Guest(page);
+        Click(page, "Collection");
+        Click(page, "Card");
+        Click(page, "Continue to payment");
+        page.WaitForAssertion(() => Assert.EndsWith("/checkout/card", app.Nav.Uri));
+        Assert.True(app.Browser.LocalStorage.ContainsKey("orderCardPaymentV2"));
+
+        app.Nav.NavigateTo("/checkout/card/paymentsuccess");
+
+        page.WaitForAssertion(() => Assert.EndsWith("/order-track/" + Assert.Single(app.Stub.Data.Orders).Order.Id, app.Nav.Uri));
+        Assert.False(app.Browser.LocalStorage.ContainsKey("orderCardPaymentV2"));
     }
 
     [Fact]

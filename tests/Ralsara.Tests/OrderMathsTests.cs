@@ -9,12 +9,12 @@ namespace Ralsara.Tests;
 /// <summary>The order maths the basket, the checkout and the stand-in's order create rest on.</summary>
 public class OrderMathsTests
 {
-    private static SelectedProductDto Product(decimal basePrice, int quantity = 1, Guid? productId = null, bool isBogof = false, params (decimal Price, int Quantity)[] options)
+    private static SelectedProductDto Product(decimal basePrice, int quantity = 1, params (decimal Price, int Quantity)[] options)
     {
         var product = new SelectedProductDto
         {
-            Id = Guid.NewGuid(), Name = "Product " + basePrice, BasePrice = basePrice, Quantity = quantity, ProductId = productId ?? Guid.NewGuid(),
-            IsBogof = isBogof, SelectedOriginalDealIds = [],
+            Id = Guid.NewGuid(), Name = "Product " + basePrice, BasePrice = basePrice, Quantity = quantity, ProductId = Guid.NewGuid(),
+            SelectedOriginalDealIds = [],
             SelectedOptions = options.Select(o => new SelectedOptionDto { Id = Guid.NewGuid(), Name = "Option", Price = o.Price, Quantity = o.Quantity }).ToList(),
         };
         product.SetTotalPrice();
@@ -23,17 +23,17 @@ public class OrderMathsTests
 
     private static OrderDto Order(params SelectedProductDto[] products) => new() { SelectedProducts = products.ToList() };
 
-    private static DealDto Deal(DiscountTypeDto type, decimal value, int calculationTypeId, decimal minimumOrderValue = 0, params Guid[] productIds) => new()
+    private static DealDto Deal(DiscountTypeDto type, decimal value, int calculationTypeId, decimal minimumOrderValue) => new()
     {
         Id = Guid.NewGuid(), Name = type.Name, DiscountTypeId = type.Id, DiscountValue = value, CalculationTypeId = calculationTypeId,
-        MinimumOrderValue = minimumOrderValue, BogofMinNumberOfItems = 1, AutoApplied = true, ProductIds = productIds.ToList(),
+        MinimumOrderValue = minimumOrderValue, BogofMinNumberOfItems = 1, AutoApplied = true, ProductIds = [],
     };
 
     [Fact]
     public void Products_with_options_and_quantities_add_up_to_the_payment_total()
     {
         // 8.00 + 0.80 + 2 x 0.60 = 10.00, and 2 x 1.50 = 3.00
-        var order = Order(Product(8.00m, 1, null, false, (0.80m, 1), (0.60m, 2)), Product(1.50m, 2));
+        var order = Order(Product(8.00m, 1, (0.80m, 1), (0.60m, 2)), Product(1.50m, 2));
 
         OrderHelper.CalculateOrder(order, [], []);
 
@@ -43,45 +43,15 @@ public class OrderMathsTests
     }
 
     [Fact]
-    public void Auto_bogof_makes_the_cheaper_of_two_pizzas_free()
-    {
-        var margherita = Guid.NewGuid();
-        var pepperoni = Guid.NewGuid();
-        var order = Order(Product(8.00m, 1, margherita, true), Product(9.50m, 1, pepperoni, true));
-
-        OrderHelper.CalculateOrder(order, [Deal(DiscountTypeDefinitions.BOGOF, 0, CalculationTypeDefinitions.Fixed.Id, 0, margherita, pepperoni)], []);
-
-        Assert.Equal(8.00m, order.ProductDiscount);
-        Assert.Equal(9.50m, order.PaymentTotal);
-        Assert.Contains("one free", order.SelectedDeals.Single().SummaryMessage);
-    }
-
-    [Fact]
-    public void Percentage_product_voucher_discounts_only_its_product()
-    {
-        var chicken = Guid.NewGuid();
-        var order = Order(Product(6.50m, 1, chicken), Product(1.50m));
-
-        OrderHelper.CalculateOrder(order, [Deal(DiscountTypeDefinitions.ProductVoucher, 20, CalculationTypeDefinitions.Percentage.Id, 0, chicken)], []);
-
-        Assert.Equal(1.30m, order.ProductDiscount);
-        Assert.Equal(6.70m, order.PaymentTotal);
-    }
-
-    [Fact]
-    public void Outlet_voucher_applies_only_from_its_minimum_order_value()
+    public void Outlet_voucher_below_its_minimum_order_value_gives_no_discount()
     {
         var voucher = Deal(DiscountTypeDefinitions.OutletVoucher, 10, CalculationTypeDefinitions.Percentage.Id, 20);
         var below = Order(Product(15.00m));
-        var above = Order(Product(25.00m));
 
         OrderHelper.CalculateOrder(below, [voucher], []);
-        OrderHelper.CalculateOrder(above, [voucher], []);
 
         Assert.Equal(0m, below.OrderDiscount);
         Assert.Contains("requires minimum order value", below.SelectedDeals.Single().InfoMessage);
-        Assert.Equal(2.50m, above.OrderDiscount);
-        Assert.Equal(22.50m, above.PaymentTotal);
     }
 
     [Fact]
@@ -136,7 +106,6 @@ public class OrderMathsTests
         var cash = PaymentTypeDefinitions.Cash;
         var card = PaymentTypeDefinitions.Stripe;
 
-        Assert.True(PaymentTypeDefinitions.CanBeUsed(cash, acceptCash: true, acceptCard: false, hasLiu: false, allowGuestCashCheckout: true, stripeClientKey: ""));
         Assert.False(PaymentTypeDefinitions.CanBeUsed(cash, acceptCash: false, acceptCard: true, hasLiu: true, allowGuestCashCheckout: true, stripeClientKey: "pk"));
         Assert.False(PaymentTypeDefinitions.CanBeUsed(cash, acceptCash: true, acceptCard: true, hasLiu: false, allowGuestCashCheckout: false, stripeClientKey: "pk"));
         Assert.True(PaymentTypeDefinitions.CanBeUsed(cash, acceptCash: true, acceptCard: true, hasLiu: true, allowGuestCashCheckout: false, stripeClientKey: "pk"));

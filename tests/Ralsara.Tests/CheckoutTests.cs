@@ -89,18 +89,24 @@ public class CheckoutTests
         Assert.Equal(2.17m, app.Services.GetRequiredService<OrderService>().Order!.OrderDiscount); // 10% of 9.50 + 7.00 + 5.20
     }
 
-    [Fact]
-    public void Card_order_goes_to_the_card_payment_page_where_a_declined_card_shows_its_error()
+    /// <summary>A guest's card order for collection, placed by the checkout, on its card payment page.</summary>
+    private static IRenderedComponent<Routes> CardPayment(VendorAppContext app)
     {
-        using var app = new VendorAppContext();
         var page = Checkout(app, "Add £9.50");
         Guest(page);
         Click(page, "Collection");
         Click(page, "Card");
-
         Click(page, "Continue to payment");
-
         page.WaitForAssertion(() => Assert.EndsWith("/checkout/card", app.Nav.Uri));
+        return page;
+    }
+
+    [Fact]
+    public void Card_order_goes_to_the_card_payment_page_where_a_declined_card_shows_its_error()
+    {
+        using var app = new VendorAppContext();
+        var page = CardPayment(app);
+
         Click(page, "Pay now");
         page.WaitForAssertion(() => Assert.Contains("Your card was declined.", page.Markup));
     }
@@ -109,12 +115,7 @@ public class CheckoutTests
     public void Card_payment_success_callback_opens_the_tracking_of_the_card_order_and_clears_the_stored_card_payment()
     {
         using var app = new VendorAppContext();
-        var page = Checkout(app, "Add £9.50");
-        Guest(page);
-        Click(page, "Collection");
-        Click(page, "Card");
-        Click(page, "Continue to payment");
-        page.WaitForAssertion(() => Assert.EndsWith("/checkout/card", app.Nav.Uri));
+        var page = CardPayment(app);
         Assert.True(app.Browser.LocalStorage.ContainsKey("orderCardPaymentV2"));
 
         app.Nav.NavigateTo("/checkout/card/paymentsuccess");

@@ -26,7 +26,7 @@ public class OrderMathsTests
     private static DealDto Deal(DiscountTypeDto type, decimal value, int calculationTypeId, decimal minimumOrderValue) => new()
     {
         Id = Guid.NewGuid(), Name = type.Name, DiscountTypeId = type.Id, DiscountValue = value, CalculationTypeId = calculationTypeId,
-        MinimumOrderValue = minimumOrderValue, BogofMinNumberOfItems = 1, AutoApplied = true, ProductIds = [],
+        MinimumOrderValue = minimumOrderValue, ProductIds = [],
     };
 
     [Fact]

@@ -98,6 +98,7 @@ public class CheckoutTests
         Click(page, "Card");
         Click(page, "Continue to payment");
         page.WaitForAssertion(() => Assert.EndsWith("/checkout/card", app.Nav.Uri));
+        page.WaitForAssertion(() => Assert.True(app.Browser.LocalStorage.ContainsKey("orderCardPaymentV2")));
         return page;
     }
 
@@ -116,7 +117,6 @@ public class CheckoutTests
     {
         using var app = new VendorAppContext();
         var page = CardPayment(app);
-        Assert.True(app.Browser.LocalStorage.ContainsKey("orderCardPaymentV2"));
 
         app.Nav.NavigateTo("/checkout/card/paymentsuccess");
 

@@ -77,15 +77,49 @@ public class OrderMathsTests
     }
 
     [Fact]
-    public void VerifyAmounts_refuses_an_order_total_below_zero()
+    public void Loyalty_voucher_above_the_product_total_leaves_a_zero_total_and_VerifyAmounts_refuses_a_total_below_zero()
     {
         var order = Order(Product(2.00m));
         OrderHelper.CalculateOrder(order, [], [new CustomerLoyaltyVoucherDto { Id = Guid.NewGuid(), DiscountValue = 3.00m }]);
 
-        var result = OrderHelper.VerifyAmounts(order);
+        Assert.Equal(2.00m, order.OrderDiscount);
+        Assert.Equal(0m, order.PaymentTotal);
+        Assert.True(OrderHelper.VerifyAmounts(order).IsSuccess());
 
+        order.OrderTotal = -1.00m;
+        var result = OrderHelper.VerifyAmounts(order);
         Assert.False(result.IsSuccess());
         Assert.Equal("Order Total can't be negative value!", result.Message);
+    }
+
+    [Fact]
+    public void Each_bogof_deal_frees_only_products_from_its_own_list()
+    {
+        SelectedProductDto[] pizzas = [Product(9.50m), Product(8.00m)], drinks = [Product(1.50m), Product(1.50m)];
+        foreach (var product in pizzas.Concat(drinks)) { product.IsBogof = true; }
+        var pizzaDeal = Deal(DiscountTypeDefinitions.BOGOF, 0, CalculationTypeDefinitions.Fixed.Id, 0);
+        var drinkDeal = Deal(DiscountTypeDefinitions.BOGOF, 0, CalculationTypeDefinitions.Fixed.Id, 0);
+        (pizzaDeal.BogofMinNumberOfItems, pizzaDeal.ProductIds) = (1, pizzas.Select(q => q.ProductId!.Value).ToList());
+        (drinkDeal.BogofMinNumberOfItems, drinkDeal.ProductIds) = (1, drinks.Select(q => q.ProductId!.Value).ToList());
+        var order = Order([.. pizzas, .. drinks]);
+
+        OrderHelper.CalculateOrder(order, [pizzaDeal, drinkDeal], []);
+
+        Assert.Equal(9.50m, order.ProductDiscount); // the 8.00 pizza and a 1.50 drink
+    }
+
+    [Fact]
+    public void Basket_summary_counts_the_same_plain_product_together_apart_from_one_with_options()
+    {
+        var withOption = Product(8.00m, 1, (0.80m, 1));
+        var plain = Product(8.00m);
+        var plainAgain = Product(8.00m);
+        plain.ProductId = plainAgain.ProductId = withOption.ProductId;
+
+        var summary = OrderHelper.GetSummarizedProducts(Order(withOption, plain, plainAgain));
+
+        Assert.Equal(1, summary[withOption]);
+        Assert.Equal(2, summary[plain]);
     }
 
     [Fact]

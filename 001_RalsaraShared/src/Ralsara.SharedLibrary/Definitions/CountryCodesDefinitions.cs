@@ -32,7 +32,7 @@ public class CountryCodesDefinitions
         { "Slovakia", 421 },
         { "Slovenia", 386 },
         { "Serbia", 381 },
-        { "Bosnia ", 387 },
+        { "Bosnia", 387 },
         { "Albania", 355 },
         { "Macedonia", 389 },
         { "Turkey", 90 },

@@ -129,7 +129,7 @@ namespace Ralsara.Shared.Helpers
                 var searchForBogof = true;
                 while (searchForBogof)
                 {
-                    var orderSelectedBogofProducts = order.ISelectedProducts.Where(q => q.IsBogof && !q.SelectedForBogofDeal).ToList();
+                    var orderSelectedBogofProducts = order.ISelectedProducts.Where(q => q.IsBogof && !q.SelectedForBogofDeal && q.ProductId.HasValue && originalDeal.ProductIds.Contains(q.ProductId.Value)).ToList();
                     if (orderSelectedBogofProducts.Count == 0 || orderSelectedBogofProducts.Count < originalDeal.BogofMinNumberOfItems)
                     {
                         searchForBogof = false;
@@ -555,7 +555,8 @@ namespace Ralsara.Shared.Helpers
             // // Stage 3: calculate Order Discounts: Loyalty Vouchers
             foreach (var selectedCustomerLoyaltyVoucher in order.ISelectedCustomerLoyaltyVouchers)
             {
-                order.OrderDiscount += selectedCustomerLoyaltyVoucher.DiscountValue;
+                // make sure we don't have negative order total
+                order.OrderDiscount += Math.Min(selectedCustomerLoyaltyVoucher.DiscountValue, order.ProductTotal - order.OrderDiscount);
             }
 
             // // Stage 4: Finalise
@@ -681,6 +682,7 @@ namespace Ralsara.Shared.Helpers
                     string.IsNullOrWhiteSpace(product.Note))
                 {
                     var currentSummarizedProductKey = summarizedProducts.Keys.FirstOrDefault(q =>
+                    q.SelectedOptions.Count == 0 && string.IsNullOrWhiteSpace(q.Note) &&
                     q.ProductId == product.ProductId &&
                         q.Name == product.Name);
 

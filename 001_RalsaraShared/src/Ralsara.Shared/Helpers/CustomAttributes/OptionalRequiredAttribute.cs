@@ -29,7 +29,7 @@ public class OptionalRequiredAttribute : ValidationAttribute
 
         if (booleanProperty as bool? == true)
         {
-            if (value == null || AllowEmptyString && string.IsNullOrWhiteSpace(value as string))
+            if (value == null)
             {
                 return ErrorResult(validationContext);
             }

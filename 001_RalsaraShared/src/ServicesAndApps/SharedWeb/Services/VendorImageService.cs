@@ -29,7 +29,7 @@ public class VendorImageService(
     _ = await GetSplashLogoImageAsync(httpClient, systemId);
   }
 
-  public async void GetFavicon(string systemId)
+  public async Task GetFavicon(string systemId)
   {
     var httpClient = _httpClientFactory.CreateClient(HttpClientName);
     _ = await GetFaviconImageAsync(httpClient, systemId);

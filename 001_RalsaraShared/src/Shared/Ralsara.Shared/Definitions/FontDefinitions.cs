@@ -366,7 +366,7 @@ public static class FontDefinitions
 	{
 		Id = Guid.Parse("744a27cd-063b-4397-b333-4b279e348e43"),
 		Name = "Saira",
-		UrlName = "",
+		UrlName = "Saira",
 	};
 	public static FontDto FontSofiaSans { get; } = new()
 	{

@@ -52,6 +52,41 @@ public class CheckoutTests
     }
 
     [Fact]
+    public async Task Customer_address_is_checked_for_delivery_again_once_the_basket_falls_below_the_minimum_spend()
+    {
+        using var app = new VendorAppContext();
+        await app.LogInAsync();
+        var page = Checkout(app, "Add £9.50", "Add £1.50");
+        Click(page, "Delivery");
+        Click(page, "5 Market Street", "div.m-1");
+        page.WaitForAssertion(() => Assert.Contains("Delivery Charge: £1.5", page.Markup));
+
+        page.FindAll("a[data-bs-title='Remove from cart']")[0].Click(); // the Pepperoni, leaving £1.50
+        Click(page, "5 Market Street", "div.m-1");
+
+        page.WaitForAssertion(() => Assert.Contains("Minimum spend for delivery is £10.", page.Markup));
+    }
+
+    [Fact]
+    public async Task Between_two_sessions_today_the_checkout_offers_times_of_the_next_one()
+    {
+        using var app = new VendorAppContext();
+        await app.LogInAsync();
+        var now = DateTime.Now;
+        var next = now.AddMinutes(2);
+        var parkRoad = app.Stub.Data.Outlets[1];
+        parkRoad.OpenTimes!.RemoveAll(q => q.Day == now.DayOfWeek);
+        parkRoad.OpenTimes.Add(new() { Day = now.DayOfWeek, OpenForMinutes = (int)now.TimeOfDay.TotalMinutes - 1, CollectionHours = true });
+        parkRoad.OpenTimes.Add(new() { Day = now.DayOfWeek, OpeningHour = next.Hour, OpeningMinute = next.Minute, OpenForMinutes = 60, CollectionHours = true });
+        var page = app.OpenOrderPage("park-road");
+        AddToBasket(page, "Add £1.50");
+
+        app.Nav.NavigateTo("/checkout");
+
+        page.WaitForAssertion(() => Assert.NotEmpty(page.FindAll("#schedule-order option")));
+    }
+
+    [Fact]
     public void Guest_delivery_beyond_the_delivery_range_is_refused()
     {
         using var app = new VendorAppContext();

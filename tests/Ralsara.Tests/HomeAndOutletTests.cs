@@ -21,6 +21,11 @@ public class HomeAndOutletTests
         Assert.Contains("About Us", home.Markup);
         Assert.Contains("Powered by", home.Markup);
         Assert.Contains(app.Browser.Invocations, q => q.Identifier == "addCss" && (string)q.Args[0]! == "http://localhost/storage/vendor/demo/css/app.min.css");
+
+        using var failing = new VendorAppContext();
+        failing.Stub.Data.IndexContents = null!; // the stand-in fails the index content request
+        var failed = failing.Open("/");
+        failed.WaitForAssertion(() => Assert.Contains("Failed to load the Index Content!", failed.Markup));
     }
 
     [Fact]

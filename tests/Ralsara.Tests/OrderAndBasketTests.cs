@@ -1,6 +1,9 @@
 using Bunit;
 using Microsoft.Extensions.DependencyInjection;
+using System.Text.Json;
 using Ralsara.Client.Vendor.Library.Services.Order;
+using Ralsara.Shared.Domains.Order.Dtos;
+using Ralsara.Shared.Utils;
 using static Ralsara.Tests.VendorAppContext;
 
 namespace Ralsara.Tests;
@@ -36,6 +39,25 @@ public class OrderAndBasketTests
 
         page.WaitForAssertion(() => Assert.Contains("We're closed today!", page.Markup));
         Assert.Contains(parkRoad.OpenTimes[0].Day.ToString(), page.Markup);
+    }
+
+    [Fact]
+    public async Task A_stored_order_of_another_outlet_read_late_gives_way_to_a_new_order_for_this_outlet()
+    {
+        using var app = new VendorAppContext();
+        var (highStreet, parkRoad) = (app.Stub.Data.Outlets[0], app.Stub.Data.Outlets[1]);
+        app.Browser.LocalStorage["orderCurrentV2"] = JsonSerializer.Serialize(new OrderDto { OutletId = parkRoad.Id, CreatedAt = DateTimeOffset.Now }, Json.Options);
+        var storageRead = new TaskCompletionSource();
+        app.Browser.LocalStorageReady = storageRead.Task;
+        var orders = app.Services.GetRequiredService<OrderService>();
+
+        var getOrder = orders.GetOrderAsync(highStreet);
+        storageRead.SetResult();
+        await getOrder;
+        SpinWait.SpinUntil(() => app.Browser.Invocations.Count(q => q.Identifier == "localStorageGetItem") == 3, TimeSpan.FromSeconds(5)); // the order, its deals, its vouchers
+
+        Console.WriteLine($"DEBUG {orders.Order?.OutletId} hs={highStreet.Id} pr={parkRoad.Id} {string.Join(",", app.Browser.Invocations.Select(q => q.Identifier + ":" + q.Args.FirstOrDefault()))}");
+        Assert.Equal(highStreet.Id, orders.Order!.OutletId);
     }
 
     [Fact]

@@ -37,8 +37,10 @@ public class FakeBrowser : IJSRuntime
 {
     public ConcurrentDictionary<string, string> LocalStorage { get; } = [];
     public ConcurrentQueue<(string Identifier, object?[] Args)> Invocations { get; } = [];
+    /// <summary>Local storage reads answer once this is done, as a slow browser answers late.</summary>
+    public Task LocalStorageReady { get; set; } = Task.CompletedTask;
 
-    public ValueTask<TValue> InvokeAsync<TValue>(string identifier, object?[]? args)
+    public async ValueTask<TValue> InvokeAsync<TValue>(string identifier, object?[]? args)
     {
         args ??= [];
         Invocations.Enqueue((identifier, args));
@@ -51,7 +53,8 @@ public class FakeBrowser : IJSRuntime
             "paymentstripePayAsync" => "Your card was declined.",
             _ => null,
         };
-        return ValueTask.FromResult(result is TValue value ? value : default!);
+        if (identifier == "localStorageGetItem") { await LocalStorageReady; }
+        return result is TValue value ? value : default!;
     }
 
     public ValueTask<TValue> InvokeAsync<TValue>(string identifier, CancellationToken cancellationToken, object?[]? args) => InvokeAsync<TValue>(identifier, args);

@@ -70,7 +70,7 @@ public class VendorServiceVM : PageVMBase
         CssUrl = cssUrl;
 
         string storageRoute = Configuration["VendorStorageRoute"]!;
-        CssUrl = $"{storageRoute}vendor/{VendorInfo.SystemId}/css/app.min.css";
+        CssUrl = string.IsNullOrWhiteSpace(cssUrl) ? $"{storageRoute}vendor/{VendorInfo.SystemId}/css/app.min.css" : cssUrl;
 
         await VendorImageService.GetAppImagesAsync(VendorInfo.SystemId);
     }

@@ -112,7 +112,7 @@ public class PageVMBase : ComponentBase , IDisposable
     #endregion
 
     #region Dispose
-    public void Dispose()
+    public virtual void Dispose()
     {
     }
     #endregion

@@ -31,6 +31,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Contact
                 if (string.IsNullOrWhiteSpace(OutletFriendlyId))
                 {
                     NavM.NavigateTo(NavS.Choice, forceLoad: false, replace: false);
+                    return;
                 }
 
                 ProgressStart();

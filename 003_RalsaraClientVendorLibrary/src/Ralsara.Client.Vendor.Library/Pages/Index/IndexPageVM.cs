@@ -38,6 +38,7 @@ public class IndexPageVM: PageVMBase
 
         if (!getIndexContentResult.IsSuccess())
         {
+            ShowError("Failed to load the Index Content!");
             return;
         }
 

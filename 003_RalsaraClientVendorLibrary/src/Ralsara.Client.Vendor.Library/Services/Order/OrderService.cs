@@ -27,14 +27,15 @@ public class OrderService
 
     private List<DealDto>? availableDeals = null;
     private List<CustomerLoyaltyVoucherDto>? availableCustomerLoyaltyVouchers = null;
+    private readonly Task initialization;
     
     public OrderService(IJSRuntime js)
     {
         _js = js;
-        InitializeOrder();
+        initialization = InitializeOrder();
     }
     
-    private async void InitializeOrder()
+    private async Task InitializeOrder()
     {
         Order = await LocalStorageOrderCurrentV2GetAsync();
 
@@ -100,6 +101,8 @@ public class OrderService
 
     public async Task GetOrderAsync(OutletDto outlet)
     {
+        await initialization;
+
         if( Order == null || Order.OutletId != outlet.Id )
         {
             await OrderCardPaymentClearAsync();
@@ -107,7 +110,7 @@ public class OrderService
         }
         else if (OrderIsExpired())
         {
-            OrderCardPaymentClearAsync();
+            await OrderCardPaymentClearAsync();
             await GetNewOrderAsync(outlet);
         }
         else if( Order.DeliveryCost != 0 )
@@ -216,7 +219,7 @@ public class OrderService
 
     public void SelectedProductsUpdateBogofAttributes(List<Guid> bogofProductIds)
     {
-        if (Order?.SelectedProducts == null)
+        if (Order?.SelectedProducts == null || bogofProductIds == null)
         {
             return;
         }
@@ -308,6 +311,7 @@ public class OrderService
 
         if (outletDeals == null || outletDeals.Count == 0)
         {
+            OrderUpdated();
             return;
         }
 
@@ -333,6 +337,11 @@ public class OrderService
         if (string.IsNullOrWhiteSpace(deal.FriendlyCode) )
         {
             return Result.Fail("Invalid deal!");                
+        }
+
+        if (availableDeals == null)
+        {
+            return Result.Fail("Invalid deal!");
         }
 
         var existingById = availableDeals.FirstOrDefault(q => q.Id == deal.Id);
@@ -451,7 +460,7 @@ public class OrderService
         OrderHelper.CalculateOrder(Order, availableDeals, availableCustomerLoyaltyVouchers);
     }
 
-    public async void OrderClear()
+    public async Task OrderClear()
     {
         Order = null;
         availableDeals = null;
@@ -607,7 +616,10 @@ public class OrderService
             await LocalStorageOrderCardPaymentV2AddAsync(Order);
         }
         OrderCardPayment = await LocalStorageOrderCardPaymentV2GetAsync();
-        OrderClear();
+        if (OrderCardPayment != null)
+        {
+            await OrderClear();
+        }
     }
 
 

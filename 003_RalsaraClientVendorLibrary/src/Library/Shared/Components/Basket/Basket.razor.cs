@@ -53,6 +53,7 @@ public class BasketVM : Microsoft.AspNetCore.Components.ComponentBase
 
 			this.BasketItems?.GetSummarizedProducts();
 			this.FooterDefault?.Update();
+			StateHasChanged();
 		}
 		
 		// Base processing

@@ -211,6 +211,7 @@ public class CheckoutPageVM : PageVMBase
             address.CanDeliver      = resultDeliveryAddress.Data.Item1;
             address.Distance        = resultDeliveryAddress.Data.Item2;
             address.DeliveryCharge  = resultDeliveryAddress.Data.Item3;
+            address.MinSpend        = resultDeliveryAddress.Data.Item4;
 
             if (address.CanDeliver == true)
             {
@@ -238,6 +239,9 @@ public class CheckoutPageVM : PageVMBase
         StateHasChanged();
     }
 
+    // The address, basket total and expected time that the cached delivery verdict was worked out for
+    private (CustomerAddressDto, decimal, DateTimeOffset?) deliveryChargeCachedFor;
+
     private async Task<Result<(bool, double, decimal, decimal)>> AddressGetDeliveryChargeAsync(CustomerAddressDto? address)
     {
         // Null or invalid states
@@ -247,7 +251,7 @@ public class CheckoutPageVM : PageVMBase
         }
 
         // Return Cache
-        if (address.CanDeliver.HasValue)
+        if (address.CanDeliver.HasValue && deliveryChargeCachedFor == (address, OrderService.Order.ProductTotal, ExpectedAt))
         {
             return Result<(bool, double, decimal, decimal)>.OkData((address.CanDeliver.Value, address.Distance, address.DeliveryCharge, address.MinSpend));
         }
@@ -292,6 +296,7 @@ public class CheckoutPageVM : PageVMBase
 
         // Procedures
         ProgressStop();
+        deliveryChargeCachedFor = (address, OrderService.Order.ProductTotal, ExpectedAt);
 
         return Result<(bool, double, decimal, decimal)>.OkData((
                                                                    resultCalculate.Data.CanDeliver,
@@ -331,7 +336,7 @@ public class CheckoutPageVM : PageVMBase
             return;
         }
 
-        OrderService.OrderClear();
+        await OrderService.OrderClear();
 
         NavigateToOrderTrack(resultCreate.Data.OrderId.ToString());
 

@@ -8,6 +8,8 @@ namespace Ralsara.Client.Vendor.Library.Shared.Components;
 /// <summary>Puts every outlet of the vendor on the map in #outlet-map; picking one opens its order page.</summary>
 public class OutletMapComponentVM : PageVMBase
 {
+    private DotNetObjectReference<OutletMapComponentVM>? objRef;
+
     protected override async Task OnAfterRenderAsync(bool firstRender)
     {
         if (firstRender)
@@ -20,7 +22,7 @@ public class OutletMapComponentVM : PageVMBase
             }
 
             JS.OutletMapInit();
-            var objRef = DotNetObjectReference.Create(this);
+            objRef = DotNetObjectReference.Create(this);
             foreach (var outlet in result.Data.Outlets)
             {
                 JS.AddOutletToMap(outlet, outlet.IsOpenNow(), objRef);
@@ -35,4 +37,6 @@ public class OutletMapComponentVM : PageVMBase
     {
         NavM.NavigateTo(NavS.Order(outletFriendlyId));
     }
+
+    public override void Dispose() => objRef?.Dispose();
 }

@@ -10,11 +10,11 @@ public class AboutUsPageVM : PageVMBase
 {
     protected override async Task OnInitializedAsync()
     {
-        GetAboutPageContent();
+        await GetAboutPageContent();
         await base.OnInitializedAsync();
     }
 
-    private async void GetAboutPageContent()
+    private async Task GetAboutPageContent()
     {
         Result<CustomPageGetResponse> pageResult = await Was.PostAsync<CustomPageGetResponse>(new CustomPageGetRequest(VendorService.VendorInfo.VendorId, CustomPageTypeDefinitions.AboutUs.Id));
         if (!pageResult.IsSuccess() || pageResult.Data?.CustomPage == null || !pageResult.Data.CustomPage.IsEnabled)

@@ -141,11 +141,12 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
             }
             else if (P.Outlet.IsOpenSometimeToday())
             {
-                var todaysOpenTimes = P.Outlet.OpenTimes.FirstOrDefault(q => q.Day == now.DayOfWeek);
+                var todaysOpenTimes = P.Outlet.OpenTimes.Where(q => q.Day == now.DayOfWeek).OrderBy(q => q.ClosingTime < now.TimeOfDay).ThenBy(q => q.OpeningTime).FirstOrDefault();
 
                 var nextOpenTime = new DateTimeOffset(new DateTime(now.Year, now.Month, now.Day, todaysOpenTimes.OpeningHour, todaysOpenTimes.OpeningMinute, 0));
                 if (nextOpenTime.AddMinutes(todaysOpenTimes.OpenForMinutes) < now)
                 {
+                    SelectedOpeningHourChanged(default(Guid?));
                     return;
                 }
 

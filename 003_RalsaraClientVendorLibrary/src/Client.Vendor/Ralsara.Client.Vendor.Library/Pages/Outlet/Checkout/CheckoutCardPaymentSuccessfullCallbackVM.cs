@@ -23,6 +23,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout
                 if (orderId == null)
                 {
                     this.NavM.NavigateTo(NavS.OrderTrack);
+                    return;
                 }
 
                 if (this.Liu is null)

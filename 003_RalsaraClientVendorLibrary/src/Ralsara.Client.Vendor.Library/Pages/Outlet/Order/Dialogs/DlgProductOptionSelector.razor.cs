@@ -213,6 +213,8 @@ public class DlgProductOptionSelectorVM : Utils.Dev.ModalVMBase
 
         foreach (var optionGroup in optionGroups)
         {
+            optionGroup.OptionQuantityIssue = false;
+
             // OptionsRequired = OptionQty = selQty
             if (optionGroup.OptionSelectionRequired)
             {

@@ -73,7 +73,7 @@ public class CheckoutTests
         using var app = new VendorAppContext();
         await app.LogInAsync();
         var now = DateTime.Now;
-        var next = now.AddMinutes(2);
+        var next = new[] { now.AddMinutes(2), now.Date.AddMinutes(1439) }.Min(); // in two minutes, and still today
         var parkRoad = app.Stub.Data.Outlets[1];
         parkRoad.OpenTimes!.RemoveAll(q => q.Day == now.DayOfWeek);
         parkRoad.OpenTimes.Add(new() { Day = now.DayOfWeek, OpenForMinutes = (int)now.TimeOfDay.TotalMinutes - 1, CollectionHours = true });

@@ -56,7 +56,6 @@ public class OrderAndBasketTests
         await getOrder;
         SpinWait.SpinUntil(() => app.Browser.Invocations.Count(q => q.Identifier == "localStorageGetItem") == 3, TimeSpan.FromSeconds(5)); // the order, its deals, its vouchers
 
-        Console.WriteLine($"DEBUG {orders.Order?.OutletId} hs={highStreet.Id} pr={parkRoad.Id} {string.Join(",", app.Browser.Invocations.Select(q => q.Identifier + ":" + q.Args.FirstOrDefault()))}");
         Assert.Equal(highStreet.Id, orders.Order!.OutletId);
     }
 

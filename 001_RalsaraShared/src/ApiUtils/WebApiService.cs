@@ -70,8 +70,7 @@ public class WebApiService(
     private async Task<string> TryGetJwtToken()
     {
         try {
-            var docToken = await _tokenStorage.GetJwtTokenAsync();
-            return docToken;
+            return await _tokenStorage.GetJwtTokenAsync();
         }
         catch (Exception ex) {
             _logger.LogError(ex);

@@ -232,13 +232,11 @@ namespace Ralsara.Shared.Helpers
                 {
                     product.SelectedOriginalDealIds.Add(productDeal.Id);
 
-                    var prodName = product.Name;
-
                     var selectedDeal = SelectedDealDto.FromProductDeal(productDeal);
                     if (order.ProductSubTotal < selectedDeal.MinimumOrderValue)
                     {
                         selectedDeal.Value = 0.0M;
-                        selectedDeal.SetInfoMessage($"{prodName} requires minimum order value: {selectedDeal.MinimumOrderValue.AsPound()}");
+                        selectedDeal.SetInfoMessage($"{product.Name} requires minimum order value: {selectedDeal.MinimumOrderValue.AsPound()}");
                     }
                     else
                     {
@@ -256,7 +254,7 @@ namespace Ralsara.Shared.Helpers
                             selectedDeal.Value = product.TotalPrice;
                         }
 
-                        selectedDeal.SetSummaryMessage($"{prodName} applied for: {selectedDeal.Value.AsPound()}");
+                        selectedDeal.SetSummaryMessage($"{product.Name} applied for: {selectedDeal.Value.AsPound()}");
                     }
 
                     selectedDeals.Add(selectedDeal);
@@ -314,7 +312,7 @@ namespace Ralsara.Shared.Helpers
 
                     remainingOrderTotal -= selectedDeal.Value;
 
-                    selectedDeal.SetSummaryMessage(selectedDeal.Value.AsPound() ?? "");
+                    selectedDeal.SetSummaryMessage(selectedDeal.Value.AsPound());
                 }
 
                 selectedDeals.Add(selectedDeal);
@@ -332,7 +330,7 @@ namespace Ralsara.Shared.Helpers
             var selectedVouchers = new List<ICustomerLoyaltyVoucher>();
             foreach (var customerLoyaltyVoucher in customerLoyaltyVouchers)
             {
-                customerLoyaltyVoucher.SetSummaryMessage(customerLoyaltyVoucher.DiscountValue.AsPound() ?? "");
+                customerLoyaltyVoucher.SetSummaryMessage(customerLoyaltyVoucher.DiscountValue.AsPound());
 
                 selectedVouchers.Add(customerLoyaltyVoucher);
             }
@@ -710,28 +708,24 @@ namespace Ralsara.Shared.Helpers
             var selectedBogofDeals = order.SelectedDeals.Where(q => q.DiscountTypeId == DiscountTypeDefinitions.BOGOF.Id).ToList();
             foreach (var selectedBogofDeal in selectedBogofDeals)
             {
-                var discString = selectedBogofDeal.Name;
-                result.Add((discString, selectedBogofDeal.Value));
+                result.Add((selectedBogofDeal.Name, selectedBogofDeal.Value));
             }
 
             var productDeals = order.SelectedDeals.Where(q => q.DiscountTypeId == DiscountTypeDefinitions.ProductVoucher.Id).ToList();
             foreach (var productDeal in productDeals)
             {
-                var discString = productDeal.Name;
-                result.Add((discString, productDeal.Value));
+                result.Add((productDeal.Name, productDeal.Value));
             }
 
             var outletDeals = order.SelectedDeals.Where(q => q.DiscountTypeId == DiscountTypeDefinitions.OutletVoucher.Id).ToList();
             foreach (var outletDeal in outletDeals)
             {
-                var discString = outletDeal.Name;
-                result.Add((discString, outletDeal.Value));
+                result.Add((outletDeal.Name, outletDeal.Value));
             }
 
             foreach (var loyaltyVoucher in order.SelectedCustomerLoyaltyVouchers)
             {
-                var discString = loyaltyVoucher.Name;
-                result.Add((discString, loyaltyVoucher.DiscountValue));
+                result.Add((loyaltyVoucher.Name, loyaltyVoucher.DiscountValue));
             }
 
             return result;

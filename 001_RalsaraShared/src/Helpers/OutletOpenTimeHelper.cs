@@ -43,26 +43,26 @@ public static class OutletOpenTimeHelper
 
         foreach (var oh in openingHours)
         {
-            var od = oh.Day; //opening day
-            var ot = new TimeSpan(oh.OpeningHour, oh.OpeningMinute, 0); //opening time
+            var openingDay = oh.Day;
+            var openingTime = new TimeSpan(oh.OpeningHour, oh.OpeningMinute, 0);
 
-            var cd = oh.Day; //closing day
-            var ct = ot + TimeSpan.FromMinutes(oh.OpenForMinutes); //closing time
+            var closingDay = oh.Day;
+            var closingTime = openingTime + TimeSpan.FromMinutes(oh.OpenForMinutes);
 
-            if (ct.TotalDays > 0) //for example opening at 22:00 closing at 04:00
-                cd = oh.Day.GetNextDay();
+            if (closingTime.TotalDays > 0) //for example opening at 22:00 closing at 04:00
+                closingDay = oh.Day.GetNextDay();
 
             //now is after opening time
-            if (day == od)
+            if (day == openingDay)
             {
-                if (now >= ot && now <= ct)
+                if (now >= openingTime && now <= closingTime)
                     return oh;
 
                 continue;
             }
 
             //now is before closing time
-            if (day == cd && now <= ct.Add(TimeSpan.FromDays(-1)))
+            if (day == closingDay && now <= closingTime.Add(TimeSpan.FromDays(-1)))
                 return oh;
         }
 

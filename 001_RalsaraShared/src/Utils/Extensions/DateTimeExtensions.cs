@@ -11,10 +11,6 @@ public enum DateTimePrecision
 
 public static class DateTimeExtensions
 {
-    private const int year = 2000;
-    private const int month = 1;
-    private const int day = 1;
-
     public static DayOfWeek GetNextDay(this DayOfWeek dayOfWeek) => (DayOfWeek)(((int)dayOfWeek + 1) % 7);
 
     public static string AsLocalTime(this DateTimeOffset value, DateTimePrecision precision = DateTimePrecision.DateTimeComplete)

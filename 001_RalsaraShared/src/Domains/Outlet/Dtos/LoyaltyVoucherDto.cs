@@ -12,6 +12,6 @@ public class LoyaltyVoucherDto
     public decimal PointsToDiscountValueRate { get; set; }
     public bool SingleUse { get; set; }
     public bool MutuallyExclusive { get; set; }
-    public decimal CalculatedVoucherValue => (decimal)RequiredPoints * PointsToDiscountValueRate;
+    public decimal CalculatedVoucherValue => RequiredPoints * PointsToDiscountValueRate;
     public string CalculatedVoucherValueText => CalculatedVoucherValue.AsPound();
 }

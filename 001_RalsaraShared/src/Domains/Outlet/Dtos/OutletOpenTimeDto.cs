@@ -12,7 +12,7 @@ namespace Ralsara.Shared.Domains.Outlet.Dtos
         public bool CollectionHours { get; set; }
         public bool DeliveryHours { get; set; }
         public TimeSpan OpeningTime => new(0, OpeningHour, OpeningMinute, 0);
-        public TimeSpan ClosingTime => new TimeSpan(0, OpeningHour, OpeningMinute, 0) + TimeSpan.FromMinutes(OpenForMinutes);
-        public string Text => $"{Day.ToString().Substring(0,3)} {OpeningHour:00}:{OpeningMinute:00} - {(((new TimeSpan(0, OpeningHour, OpeningMinute, 0) + TimeSpan.FromMinutes(OpenForMinutes)).TotalMinutes < 1440 ? Day : Day.GetNextDay())).ToString().Substring(0,3)} {ClosingTime.Hours:00}:{ClosingTime.Minutes:00}";
+        public TimeSpan ClosingTime => OpeningTime + TimeSpan.FromMinutes(OpenForMinutes);
+        public string Text => $"{Day.ToString().Substring(0,3)} {OpeningHour:00}:{OpeningMinute:00} - {(ClosingTime.TotalMinutes < 1440 ? Day : Day.GetNextDay()).ToString().Substring(0,3)} {ClosingTime.Hours:00}:{ClosingTime.Minutes:00}";
     }
 }

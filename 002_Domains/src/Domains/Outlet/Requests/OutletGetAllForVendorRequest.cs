@@ -1,8 +1,6 @@
 using Ralsara.Shared.Domains;
-using Ralsara.Shared.Domains.Outlet.Dtos;
+using Ralsara.Shared.Domains.Outlet;
 
 namespace Ralsara.Shared.VendorApp.Domains.Outlet.Requests;
 
-public record OutletGetAllForVendorResponse(
-    List<OutletDto> Outlets
-    ) : IResponse;
+public record OutletGetAllForVendorRequest(Guid VendorId, bool IncludeDeals = false) : IRequest, IOutletRequest;

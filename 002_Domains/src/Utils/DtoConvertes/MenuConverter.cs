@@ -7,9 +7,9 @@ namespace Ralsara.Shared.VendorApp.Utils.DtoConvertes;
 
 public static class MenuConverter
 {
-  public static MenuDto? FromOrderPageGetResponse(OrderPageGetResponse r)
+  public static MenuDto? FromOrderPageGetResponse(OrderPageGetResponse response)
   {
-    if (r?.Menu == null)
+    if (response?.Menu == null)
     {
       return null;
     }
@@ -17,46 +17,46 @@ public static class MenuConverter
     try
     {
       // options.ChildOptionGroups
-      foreach (var gp in r.OptionGroups)
+      foreach (var optionGroup in response.OptionGroups)
       {
-        foreach (var option in gp.Options)
+        foreach (var option in optionGroup.Options)
         {
-          var oogIds = r.OptionOptionGroupMappings.Where(q => q.Left == option.Id).Select(q => q.Right).ToList();
-          var el = Json.Clone<List<OptionGroupDto>>(
-            r.OptionGroups.Where(q => oogIds.Contains(q.Id)).ToList()
+          var childOptionGroupIds = response.OptionOptionGroupMappings.Where(q => q.Left == option.Id).Select(q => q.Right).ToList();
+          var childOptionGroupsClone = Json.Clone<List<OptionGroupDto>>(
+            response.OptionGroups.Where(q => childOptionGroupIds.Contains(q.Id)).ToList()
           );
-          if (el.IsSuccess())
-            option.ChildOptionGroups = el.Data;
+          if (childOptionGroupsClone.IsSuccess())
+            option.ChildOptionGroups = childOptionGroupsClone.Data;
           else
             option.ChildOptionGroups = [];
         }
       }
 
-      foreach (var mealOrSizeGroup in r.MealOrSizeGroups)
+      foreach (var mealOrSizeGroup in response.MealOrSizeGroups)
       {
-        var optionGroupIds = r.MealOrSizeGroupOptionGroupMappings.Where(q => q.Left == mealOrSizeGroup.Id)
+        var optionGroupIds = response.MealOrSizeGroupOptionGroupMappings.Where(q => q.Left == mealOrSizeGroup.Id)
           .Select(q => q.Right).ToList();
-        var ep = Json.Clone<List<OptionGroupDto>>(
-          r.OptionGroups.Where(q => optionGroupIds.Contains(q.Id)).ToList()
+        var optionGroupsClone = Json.Clone<List<OptionGroupDto>>(
+          response.OptionGroups.Where(q => optionGroupIds.Contains(q.Id)).ToList()
         );
-        if (ep.IsSuccess())
-          mealOrSizeGroup.OptionGroups = ep.Data;
+        if (optionGroupsClone.IsSuccess())
+          mealOrSizeGroup.OptionGroups = optionGroupsClone.Data;
         else
           mealOrSizeGroup.OptionGroups = [];
       }
 
       // categories.product.optionGroup
-      foreach (var category in r.Menu.Categories)
+      foreach (var category in response.Menu.Categories)
       {
         foreach (var product in category.Products)
         {
           // product.OptionGroups
-          var optionGroupIds = r.ProductOptionGroupMappings.Where(q => q.Left == product.Id).Select(q => q.Right)
+          var optionGroupIds = response.ProductOptionGroupMappings.Where(q => q.Left == product.Id).Select(q => q.Right)
             .ToList();
-          var eu = r.OptionGroups.Where(q => optionGroupIds.Contains(q.Id)).ToList();
-          foreach (var optionGroup in eu)
+          var productOptionGroups = response.OptionGroups.Where(q => optionGroupIds.Contains(q.Id)).ToList();
+          foreach (var optionGroup in productOptionGroups)
           {
-            var mapping = r.ProductOptionGroupMappings.FirstOrDefault(q =>
+            var mapping = response.ProductOptionGroupMappings.FirstOrDefault(q =>
               q.Left == product.Id && q.Right == optionGroup.Id);
             if (mapping != null)
               optionGroup.Index = mapping.Index;
@@ -64,28 +64,28 @@ public static class MenuConverter
               optionGroup.Index = 0;
           }
 
-          var ev = Json.Clone<List<OptionGroupDto>>(eu);
-          if (ev.IsSuccess())
-            product.OptionGroups = ev.Data;
+          var optionGroupsClone = Json.Clone<List<OptionGroupDto>>(productOptionGroups);
+          if (optionGroupsClone.IsSuccess())
+            product.OptionGroups = optionGroupsClone.Data;
           else
             product.OptionGroups = [];
 
           // product.MealOrSizeGroups
-          var mealOrSizeGroupIds = r.ProductMealOrSizeGroupMappings.Where(q => q.Left == product.Id).Select(q => q.Right)
+          var mealOrSizeGroupIds = response.ProductMealOrSizeGroupMappings.Where(q => q.Left == product.Id).Select(q => q.Right)
             .ToList();
-          var ew = Json.Clone<List<MealOrSizeGroupDto>>(
-            r.MealOrSizeGroups.Where(q => mealOrSizeGroupIds.Contains(q.Id)).ToList()
+          var mealOrSizeGroupsClone = Json.Clone<List<MealOrSizeGroupDto>>(
+            response.MealOrSizeGroups.Where(q => mealOrSizeGroupIds.Contains(q.Id)).ToList()
           );
-          if (ew.IsSuccess())
-            product.MealOrSizeGroups = ew.Data;
+          if (mealOrSizeGroupsClone.IsSuccess())
+            product.MealOrSizeGroups = mealOrSizeGroupsClone.Data;
           else
             product.MealOrSizeGroups = [];
         }
       }
 
       // order sorting
-      r.Menu.Categories = r.Menu.Categories.OrderBy(q => q.DisplayOrder).ToList();
-      foreach (var category in r.Menu.Categories)
+      response.Menu.Categories = response.Menu.Categories.OrderBy(q => q.DisplayOrder).ToList();
+      foreach (var category in response.Menu.Categories)
       {
         category.Products = category.Products.OrderBy(q => q.ProductNumber).ToList();
         foreach (var product in category.Products)
@@ -112,11 +112,11 @@ public static class MenuConverter
         }
       }
 
-      return r.Menu;
+      return response.Menu;
     }
     catch (Exception ex)
     {
-      Console.WriteLine((object?)ex);
+      Console.WriteLine(ex);
       return null;
     }
   }

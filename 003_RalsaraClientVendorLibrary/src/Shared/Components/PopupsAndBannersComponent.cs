@@ -9,7 +9,7 @@ using System.Text.Json;
 
 namespace Ralsara.Client.Vendor.Library.Shared.Components;
 
-public class PopUpsAndBannersComponent : PopupsAndBannersComponentVM
+public class PopupsAndBannersComponent : PopupsAndBannersComponentVM
 {
 	protected override void BuildRenderTree(RenderTreeBuilder builder)
 	{

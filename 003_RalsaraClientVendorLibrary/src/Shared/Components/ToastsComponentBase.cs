@@ -38,19 +38,19 @@ public class ToastsComponentBase : ComponentVMBase, IDisposable
 
     private async void HandleToastMessage(ToastMessage message)
     {
-        var cmp = new Toast();
-        cmp.Animation = "true";
-        cmp.Autohide = "true";
-        cmp.Delay = 5000;
-        cmp.Type = ConvertToBootstrapType(message.Type);
-        cmp.Message = message.Message;
+        var toast = new Toast();
+        toast.Animation = "true";
+        toast.Autohide = "true";
+        toast.Delay = 5000;
+        toast.Type = ConvertToBootstrapType(message.Type);
+        toast.Message = message.Message;
 
-        Toasts.Add(cmp);
+        Toasts.Add(toast);
 
         await Task.Delay(1);
         StateHasChanged();
 
-        JS.ToastShow(cmp.Id);
+        JS.ToastShow(toast.Id);
     }
 
     public void Dispose()

@@ -127,22 +127,22 @@ public class DlgProductOptionSelectorVM : Utils.Dev.ModalVMBase
 
     private bool CheckRequiredOptionsHaveBeenSelected()
     {
-        bool valid01 = true;
-        bool valid02 = true;
+        bool productOptionGroupsValid = true;
+        bool mealOrSizeOptionGroupsValid = true;
 
         if (this.ProductOptionGroups?.Count > 0)
         {
-            valid01 = this.VerifyOptionGroup(this.ProductOptionGroups);
+            productOptionGroupsValid = this.VerifyOptionGroup(this.ProductOptionGroups);
             HighlightOptionGroupOptionQuantityIssues(this.ProductOptionGroups);  
         }
 
         if (this.MosOptionGroups?.Count > 0)
         {
-            valid02 = this.VerifyOptionGroup(this.MosOptionGroups);
+            mealOrSizeOptionGroupsValid = this.VerifyOptionGroup(this.MosOptionGroups);
             HighlightOptionGroupOptionQuantityIssues(this.MosOptionGroups);
         }
 
-        return valid01 && valid02;
+        return productOptionGroupsValid && mealOrSizeOptionGroupsValid;
     }
 
 

@@ -1,14 +1,12 @@
 using Ralsara.Shared.Services;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-#nullable disable
 
 namespace Ralsara.Client.Vendor.Library.Shared.Components
 {
     public partial class ClientVersionComponent : ClientVersionComponentVM
     {
 
-        #pragma warning disable 1998
         protected override void BuildRenderTree(RenderTreeBuilder __builder)
         {
             __builder.OpenElement(0, "span");
@@ -16,6 +14,5 @@ namespace Ralsara.Client.Vendor.Library.Shared.Components
             __builder.AddContent(2, VersionService.AppVersion);
             __builder.CloseElement();
         }
-        #pragma warning restore 1998
     }
 }

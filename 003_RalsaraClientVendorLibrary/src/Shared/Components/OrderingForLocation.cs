@@ -2,14 +2,12 @@ using Ralsara.Shared.Domains.Outlet.Dtos;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
-#nullable disable
 
 namespace Ralsara.Client.Vendor.Library.Shared.Components
 {
     public partial class OrderingForLocation : OrderingForLocationVM
     {
 
-        #pragma warning disable 1998
         protected override void BuildRenderTree(RenderTreeBuilder __builder)
         {
             if (Outlet != null)
@@ -55,6 +53,5 @@ namespace Ralsara.Client.Vendor.Library.Shared.Components
                 }
             }
         }
-        #pragma warning restore 1998
     }
 }

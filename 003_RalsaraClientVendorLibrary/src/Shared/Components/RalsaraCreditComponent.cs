@@ -1,14 +1,12 @@
 using Ralsara.Client.Vendor.Library.Services.Navigation;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-#nullable disable
 
 namespace Ralsara.Client.Vendor.Library.Shared.Components
 {
     public partial class RalsaraCreditComponent : ComponentBase
     {
 
-        #pragma warning disable 1998
         protected override void BuildRenderTree(RenderTreeBuilder __builder)
         {
             __builder.OpenElement(0, "p");
@@ -22,6 +20,5 @@ namespace Ralsara.Client.Vendor.Library.Shared.Components
             __builder.AddContent(7, DateTime.Now.Year);
             __builder.CloseElement();
         }
-        #pragma warning restore 1998
     }
 }

@@ -19,7 +19,7 @@ public class LoginFacebookCallbackVM : PageVMBase
         string[] uriParts = NavM.Uri.Split('#');
         if (uriParts.Length > 1 && QueryHelpers.ParseQuery(uriParts[1]).TryGetValue("access_token", out StringValues facebookToken))
         {
-            Result<AuthenticateCustomerFacebookResponse> loginResult = await Was.PostAsync<AuthenticateCustomerFacebookResponse>(new AuthenticateCustomerFacebookRequest(VendorService.VendorInfo.VendorId, (string)facebookToken, ""));
+            Result<AuthenticateCustomerFacebookResponse> loginResult = await Was.PostAsync<AuthenticateCustomerFacebookResponse>(new AuthenticateCustomerFacebookRequest(VendorService.VendorInfo.VendorId, facebookToken, ""));
             if (!loginResult.IsSuccess())
             {
                 ErrorMessage = loginResult.Message;

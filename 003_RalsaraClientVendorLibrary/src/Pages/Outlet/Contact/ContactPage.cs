@@ -32,7 +32,7 @@ public class ContactPage : ContactPageVM
 		builder.AddAttribute(9, "class", "text-start my-4");
 
 		builder.OpenComponent<EditForm>(10);
-		builder.AddAttribute(11, "Model", (object)this.FormClass);
+		builder.AddAttribute(11, "Model", this.FormClass);
 		builder.AddAttribute(12, "OnValidSubmit", EventCallback.Factory.Create<EditContext>(this, SendContactMessage));
 		builder.AddAttribute(13, "ChildContent", (RenderFragment<EditContext>)(context => form =>
 		{
@@ -80,7 +80,7 @@ public class ContactPage : ContactPageVM
 		builder.AddAttribute(5, "class", "input-group-text");
 		builder.AddAttribute(6, "id", id + "-icon");
 		builder.OpenComponent<BootstrapIcon>(7);
-		builder.AddAttribute(8, "Icon", (object)icon);
+		builder.AddAttribute(8, "Icon", icon);
 		builder.CloseComponent();
 		builder.CloseElement();
 
@@ -95,18 +95,18 @@ public class ContactPage : ContactPageVM
 		{
 			builder.OpenComponent<InputText>(12);
 		}
-		builder.AddAttribute(13, "class", (object)"form-control");
-		builder.AddAttribute(14, "id", (object)id);
-		builder.AddAttribute(15, "placeholder", (object)placeholder);
+		builder.AddAttribute(13, "class", "form-control");
+		builder.AddAttribute(14, "id", id);
+		builder.AddAttribute(15, "placeholder", placeholder);
 		if (inputType != null)
 		{
-			builder.AddAttribute(16, "type", (object)inputType);
+			builder.AddAttribute(16, "type", inputType);
 		}
-		builder.AddAttribute(17, "aria-label", (object)placeholder);
-		builder.AddAttribute(18, "aria-describedby", (object)(id + "-icon"));
-		builder.AddAttribute(19, "Value", (object)value);
+		builder.AddAttribute(17, "aria-label", placeholder);
+		builder.AddAttribute(18, "aria-describedby", id + "-icon");
+		builder.AddAttribute(19, "Value", value);
 		builder.AddAttribute(20, "ValueChanged", EventCallback.Factory.Create<string>(this, setValue));
-		builder.AddAttribute(21, "ValueExpression", (object)valueExpression);
+		builder.AddAttribute(21, "ValueExpression", valueExpression);
 		builder.CloseComponent();
 
 		builder.AddMarkupContent(22, "<label for=\"" + id + "\">" + label + "</label>");
@@ -115,7 +115,7 @@ public class ContactPage : ContactPageVM
 		builder.CloseElement();
 
 		builder.OpenComponent<ValidationMessage<string>>(23);
-		builder.AddAttribute(24, "For", (object)valueExpression);
+		builder.AddAttribute(24, "For", valueExpression);
 		builder.CloseComponent();
 
 		builder.CloseElement();

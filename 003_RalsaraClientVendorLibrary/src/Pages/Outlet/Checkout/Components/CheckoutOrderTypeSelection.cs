@@ -10,50 +10,44 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 			__builder.AddAttribute(1, "class", "btn-group");
 			__builder.AddAttribute(2, "role", "group");
 			__builder.AddAttribute(3, "aria-label", "Order for");
-			using (IEnumerator<Ralsara.Shared.Domains.Order.Dtos.OrderTypeDto> enumerator = Ralsara.Shared.Definitions.OrderTypeDefinitions.Items.GetEnumerator())
+			foreach (var type in Ralsara.Shared.Definitions.OrderTypeDefinitions.Items)
 			{
-				while (enumerator.MoveNext())
+				string css = "btn-light";
+				if (type == P.OrderService.Order?.OrderType)
 				{
-					Ralsara.Shared.Domains.Order.Dtos.OrderTypeDto type = enumerator.Current;
-					string css = "btn-light";
-					Ralsara.Shared.Domains.Order.Dtos.OrderTypeDto suppliedRefValue = P.OrderService.Order?.OrderType;
-					Ralsara.Shared.Domains.Order.Dtos.OrderTypeDto matchable = type;
-					if (matchable == suppliedRefValue)
-					{
-						css = "btn-tertiary";
-					}
-					if (type == Ralsara.Shared.Definitions.OrderTypeDefinitions.Collection && P.Outlet.CollectionEnabled)
-					{
-						__builder.OpenElement(4, "button");
-						__builder.AddAttribute(5, "class", "btn " + css + " d-flex justify-content-center align-items-center w-100");
-						__builder.AddAttribute(6, "type", "button");
-						__builder.AddAttribute(7, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => P.SetSelectedOrderType(type)));
-						__builder.OpenElement(8, "span");
-						__builder.AddContent(9, type.Name);
-						__builder.CloseElement();
-						__builder.AddMarkupContent(10, "\r\n                ");
-						__builder.OpenComponent<Shared.Controls.BootstrapIcon>(11);
-						__builder.AddComponentParameter(12, "Css", "ms-2");
-						__builder.AddComponentParameter(13, "Icon", (object) type.IconName);
-						__builder.CloseComponent();
-						__builder.CloseElement();
-					}
-					if (type == Ralsara.Shared.Definitions.OrderTypeDefinitions.Delivery && P.Outlet.DeliveryEnabled)
-					{
-						__builder.OpenElement(14, "button");
-						__builder.AddAttribute(15, "class", "btn " + css + " d-flex justify-content-center align-items-center w-100");
-						__builder.AddAttribute(16, "type", "button");
-						__builder.AddAttribute(17, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => P.SetSelectedOrderType(type)));
-						__builder.OpenElement(18, "span");
-						__builder.AddContent(19, type.Name);
-						__builder.CloseElement();
-						__builder.AddMarkupContent(20, "\r\n                ");
-						__builder.OpenComponent<Shared.Controls.BootstrapIcon>(21);
-						__builder.AddComponentParameter(22, "Css", "ms-2");
-						__builder.AddComponentParameter(23, "Icon", (object) type.IconName);
-						__builder.CloseComponent();
-						__builder.CloseElement();
-					}
+					css = "btn-tertiary";
+				}
+				if (type == Ralsara.Shared.Definitions.OrderTypeDefinitions.Collection && P.Outlet.CollectionEnabled)
+				{
+					__builder.OpenElement(4, "button");
+					__builder.AddAttribute(5, "class", "btn " + css + " d-flex justify-content-center align-items-center w-100");
+					__builder.AddAttribute(6, "type", "button");
+					__builder.AddAttribute(7, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => P.SetSelectedOrderType(type)));
+					__builder.OpenElement(8, "span");
+					__builder.AddContent(9, type.Name);
+					__builder.CloseElement();
+					__builder.AddMarkupContent(10, "\r\n                ");
+					__builder.OpenComponent<Shared.Controls.BootstrapIcon>(11);
+					__builder.AddComponentParameter(12, "Css", "ms-2");
+					__builder.AddComponentParameter(13, "Icon", type.IconName);
+					__builder.CloseComponent();
+					__builder.CloseElement();
+				}
+				if (type == Ralsara.Shared.Definitions.OrderTypeDefinitions.Delivery && P.Outlet.DeliveryEnabled)
+				{
+					__builder.OpenElement(14, "button");
+					__builder.AddAttribute(15, "class", "btn " + css + " d-flex justify-content-center align-items-center w-100");
+					__builder.AddAttribute(16, "type", "button");
+					__builder.AddAttribute(17, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => P.SetSelectedOrderType(type)));
+					__builder.OpenElement(18, "span");
+					__builder.AddContent(19, type.Name);
+					__builder.CloseElement();
+					__builder.AddMarkupContent(20, "\r\n                ");
+					__builder.OpenComponent<Shared.Controls.BootstrapIcon>(21);
+					__builder.AddComponentParameter(22, "Css", "ms-2");
+					__builder.AddComponentParameter(23, "Icon", type.IconName);
+					__builder.CloseComponent();
+					__builder.CloseElement();
 				}
 			}
 			__builder.CloseElement();

@@ -1,5 +1,6 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
+using Ralsara.Shared.Utils.Extensions;
 namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 {
 	public class CheckoutPaymentSelection : CheckoutPaymentSelectionVM
@@ -22,7 +23,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 			__builder.AddMarkupContent(12, "\r\n            ");
 			__builder.OpenElement(13, "div");
 			__builder.AddAttribute(14, "class", "col-auto");
-			__builder.AddContent(15, Ralsara.Shared.Utils.Extensions.DecimalExtensions.AsPound(P.OrderService.Order.ProductTotal));
+			__builder.AddContent(15, P.OrderService.Order.ProductTotal.AsPound());
 			__builder.CloseElement();
 			__builder.CloseElement();
 
@@ -48,7 +49,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 					__builder.OpenElement(28, "span");
 					__builder.AddAttribute(29, "class", "fs-7");
 					__builder.AddAttribute(30, "style", "color:green");
-					__builder.AddContent(31, Ralsara.Shared.Utils.Extensions.DecimalExtensions.AsPoundNegative(outletDeal.Value));
+					__builder.AddContent(31, outletDeal.Value.AsPoundNegative());
 					__builder.CloseElement();
 					__builder.CloseElement();
 					__builder.CloseElement();
@@ -96,7 +97,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 					__builder.OpenElement(58, "span");
 					__builder.AddAttribute(59, "class", "fs-7");
 					__builder.AddAttribute(60, "style", "color:green");
-					__builder.AddContent(61, Ralsara.Shared.Utils.Extensions.DecimalExtensions.AsPoundNegative(customerLoyaltyVoucher.DiscountValue));
+					__builder.AddContent(61, customerLoyaltyVoucher.DiscountValue.AsPoundNegative());
 					__builder.CloseElement();
 					__builder.CloseElement();
 					__builder.CloseElement();
@@ -107,7 +108,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 				__builder.AddMarkupContent(64, "<div class=\"col-auto\">\r\n                    Outlet Discount\r\n                </div>\r\n                ");
 				__builder.OpenElement(65, "div");
 				__builder.AddAttribute(66, "class", "col-auto");
-				__builder.AddContent(67, Ralsara.Shared.Utils.Extensions.DecimalExtensions.AsPoundNegative(P.OrderService.Order.OrderDiscount));
+				__builder.AddContent(67, P.OrderService.Order.OrderDiscount.AsPoundNegative());
 				__builder.CloseElement();
 				__builder.CloseElement();
 			}
@@ -118,7 +119,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 				__builder.AddMarkupContent(70, "<div class=\"col-auto\">\r\n                    Delivery\r\n                </div>\r\n                ");
 				__builder.OpenElement(71, "div");
 				__builder.AddAttribute(72, "class", "col-auto");
-				__builder.AddContent(73, Ralsara.Shared.Utils.Extensions.DecimalExtensions.AsPound(P.OrderService.Order.DeliveryCost));
+				__builder.AddContent(73, P.OrderService.Order.DeliveryCost.AsPound());
 				__builder.CloseElement();
 				__builder.CloseElement();
 			}
@@ -129,7 +130,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 				__builder.AddMarkupContent(76, "<div class=\"col-auto\">\r\n                    Service Charge\r\n                </div>\r\n                ");
 				__builder.OpenElement(77, "div");
 				__builder.AddAttribute(78, "class", "col-auto");
-				__builder.AddContent(79, Ralsara.Shared.Utils.Extensions.DecimalExtensions.AsPound(P.OrderService.Order.ServiceCharge));
+				__builder.AddContent(79, P.OrderService.Order.ServiceCharge.AsPound());
 				__builder.CloseElement();
 				__builder.CloseElement();
 			}
@@ -144,7 +145,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 			__builder.AddAttribute(87, "class", "col-auto");
 			__builder.OpenElement(88, "span");
 			__builder.AddAttribute(89, "class", "fw-bold");
-			__builder.AddContent(90, Ralsara.Shared.Utils.Extensions.DecimalExtensions.AsPound(P.OrderService.Order.PaymentTotal));
+			__builder.AddContent(90, P.OrderService.Order.PaymentTotal.AsPound());
 			__builder.CloseElement();
 			__builder.CloseElement();
 			__builder.CloseElement();
@@ -160,20 +161,17 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 			__builder.AddAttribute(100, "aria-label", "Pay with");
 
 			string css;
-			int? selectedPaymentTypeId;
 			foreach (Ralsara.Shared.Domains.Order.Dtos.PaymentTypeDto paymentType in Ralsara.Shared.Definitions.PaymentTypeDefinitions.Collection)
 			{
 				css = "btn-light";
-				int suppliedId = paymentType.Id;
-				selectedPaymentTypeId = P.OrderService.Order.PaymentType?.Id;
-				if (suppliedId == selectedPaymentTypeId.GetValueOrDefault() & selectedPaymentTypeId.HasValue)
+				if (paymentType.Id == P.OrderService.Order.PaymentType?.Id)
 				{
 					css = "btn-secondary";
 				}
-				if (Ralsara.Shared.Definitions.PaymentTypeDefinitions.CanBeUsed(paymentType, P.Outlet.AcceptsCash, P.Outlet.AcceptsCard, !(P.Liu == null), P.Outlet.EnableCashPaymentsForGuestCheckout, StripeClientKey))
+				if (Ralsara.Shared.Definitions.PaymentTypeDefinitions.CanBeUsed(paymentType, P.Outlet.AcceptsCash, P.Outlet.AcceptsCard, P.Liu != null, P.Outlet.EnableCashPaymentsForGuestCheckout, StripeClientKey))
 				{
 					__builder.OpenElement(101, "button");
-					__builder.AddAttribute(102, "class", "btn " + (css));
+					__builder.AddAttribute(102, "class", "btn " + css);
 					__builder.AddAttribute(103, "type", "button");
 					__builder.AddAttribute(104, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => P.SetSelectedPaymentType(paymentType)));
 					__builder.OpenElement(105, "span");
@@ -182,7 +180,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 					__builder.AddMarkupContent(107, "\r\n                                ");
 					__builder.OpenComponent<Shared.Controls.BootstrapIcon>(108);
 					__builder.AddComponentParameter(109, "Css", "ms-2");
-					__builder.AddComponentParameter(110, "Icon", (object) paymentType.IconName);
+					__builder.AddComponentParameter(110, "Icon", paymentType.IconName);
 					__builder.CloseComponent();
 					__builder.CloseElement();
 				}
@@ -190,54 +188,45 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 			__builder.CloseElement();
 			__builder.CloseElement();
 			__builder.CloseElement();
-			selectedPaymentTypeId = P.OrderService.Order.PaymentType?.Id;
+			if (P.OrderService.Order.PaymentType?.Id == Ralsara.Shared.Definitions.PaymentTypeDefinitions.Cash.Id)
 			{
-				int id = Ralsara.Shared.Definitions.PaymentTypeDefinitions.Cash.Id;
-				if (selectedPaymentTypeId.GetValueOrDefault() == id & selectedPaymentTypeId.HasValue)
-				{
-					__builder.OpenElement(111, "button");
-					__builder.AddAttribute(112, "class", "btn btn-lg btn-primary d-flex justify-content-center align-items-center w-100");
-					__builder.AddAttribute(113, "type", "button");
-					__builder.AddAttribute(114, "disabled", P.IsLoading);
-					__builder.AddAttribute(115, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, P.PlaceOrderAndPayWithCash));
-					__builder.AddMarkupContent(116, "<span>Place Order</span>\r\n                ");
-					__builder.OpenComponent<Shared.Controls.BootstrapIcon>(117);
-					__builder.AddComponentParameter(118, "Css", "ms-2");
-					__builder.AddComponentParameter(119, "Icon", "check-circle-fill");
-					__builder.CloseComponent();
-					__builder.CloseElement();
-				}
-				else
-				{
-					selectedPaymentTypeId = P.OrderService.Order.PaymentType?.Id;
-					id = Ralsara.Shared.Definitions.PaymentTypeDefinitions.Stripe.Id;
-					if (selectedPaymentTypeId.GetValueOrDefault() == id & selectedPaymentTypeId.HasValue)
-					{
-						__builder.OpenElement(120, "button");
-						__builder.AddAttribute(121, "class", "btn btn-lg btn-primary d-flex justify-content-center align-items-center w-100");
-						__builder.AddAttribute(122, "type", "button");
-						__builder.AddAttribute(123, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, P.PlaceOrderWithStripe));
-						__builder.AddMarkupContent(124, "<span>Continue to payment</span>\r\n                ");
-						__builder.OpenComponent<Shared.Controls.BootstrapIcon>(125);
-						__builder.AddComponentParameter(126, "Css", "ms-2");
-						__builder.AddComponentParameter(127, "Icon", "arrow-right-circle");
-						__builder.CloseComponent();
-						__builder.CloseElement();
-					}
-				}
-				if (!String.IsNullOrWhiteSpace(P.PaymentError))
-				{
-					__builder.OpenElement(128, "div");
-					__builder.AddAttribute(129, "class", "mb-3");
-					__builder.OpenElement(130, "p");
-					__builder.AddAttribute(131, "class", "text-danger");
-					__builder.AddContent(132, P.PaymentError);
-					__builder.CloseElement();
-					__builder.CloseElement();
-				}
+				__builder.OpenElement(111, "button");
+				__builder.AddAttribute(112, "class", "btn btn-lg btn-primary d-flex justify-content-center align-items-center w-100");
+				__builder.AddAttribute(113, "type", "button");
+				__builder.AddAttribute(114, "disabled", P.IsLoading);
+				__builder.AddAttribute(115, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, P.PlaceOrderAndPayWithCash));
+				__builder.AddMarkupContent(116, "<span>Place Order</span>\r\n                ");
+				__builder.OpenComponent<Shared.Controls.BootstrapIcon>(117);
+				__builder.AddComponentParameter(118, "Css", "ms-2");
+				__builder.AddComponentParameter(119, "Icon", "check-circle-fill");
+				__builder.CloseComponent();
+				__builder.CloseElement();
+			}
+			else if (P.OrderService.Order.PaymentType?.Id == Ralsara.Shared.Definitions.PaymentTypeDefinitions.Stripe.Id)
+			{
+				__builder.OpenElement(120, "button");
+				__builder.AddAttribute(121, "class", "btn btn-lg btn-primary d-flex justify-content-center align-items-center w-100");
+				__builder.AddAttribute(122, "type", "button");
+				__builder.AddAttribute(123, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, P.PlaceOrderWithStripe));
+				__builder.AddMarkupContent(124, "<span>Continue to payment</span>\r\n                ");
+				__builder.OpenComponent<Shared.Controls.BootstrapIcon>(125);
+				__builder.AddComponentParameter(126, "Css", "ms-2");
+				__builder.AddComponentParameter(127, "Icon", "arrow-right-circle");
+				__builder.CloseComponent();
+				__builder.CloseElement();
+			}
+			if (!String.IsNullOrWhiteSpace(P.PaymentError))
+			{
+				__builder.OpenElement(128, "div");
+				__builder.AddAttribute(129, "class", "mb-3");
+				__builder.OpenElement(130, "p");
+				__builder.AddAttribute(131, "class", "text-danger");
+				__builder.AddContent(132, P.PaymentError);
 				__builder.CloseElement();
 				__builder.CloseElement();
 			}
+			__builder.CloseElement();
+			__builder.CloseElement();
 		}
 	}
 }

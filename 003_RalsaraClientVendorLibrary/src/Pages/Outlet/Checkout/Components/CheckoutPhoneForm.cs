@@ -15,7 +15,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 			__builder.OpenElement(3, "div");
 			__builder.AddAttribute(4, "class", "card-body");
 			__builder.OpenComponent<EditForm>(5);
-			__builder.AddComponentParameter(6, "Model", (object) Phone);
+			__builder.AddComponentParameter(6, "Model", Phone);
 			__builder.AddAttribute(7, "ChildContent", (RenderFragment<EditContext>) ((EditContext context) => (__builder2) => {
 				__builder2.OpenComponent<DataAnnotationsValidator>(8);
 				__builder2.CloseComponent();

@@ -1,3 +1,4 @@
+using Ralsara.Client.Vendor.Library.Services.Navigation;
 using Ralsara.Client.Vendor.Library.Utils.Dev;
 using Ralsara.Shared.Utils;
 using Ralsara.Shared.VendorApp.Domains.Authentication.Requests;
@@ -33,7 +34,7 @@ public class LoginFacebookCallbackVM : PageVMBase
                 StateHasChanged();
                 return;
             }
-            NavM.NavigateTo("/", false, false);
+            NavM.NavigateTo(NavS.Index, false, false);
         }
         else
         {

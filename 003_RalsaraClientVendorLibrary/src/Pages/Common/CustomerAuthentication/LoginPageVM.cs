@@ -1,3 +1,4 @@
+using Ralsara.Client.Vendor.Library.Services.Navigation;
 using Ralsara.Client.Vendor.Library.Utils.Dev;
 using Ralsara.Client.Vendor.Library.Utils.FormClasses;
 using Ralsara.Shared.Infrastructure;
@@ -13,7 +14,7 @@ public class LoginPageVM : PageVMBase
         Result<ClaimUser> claimUserResult = await CASP.GetLoggedInUser();
         if (claimUserResult.IsSuccess())
         {
-            NavM.NavigateTo("/", false, false);
+            NavM.NavigateTo(NavS.Index, false, false);
         }
         await base.OnParametersSetAsync();
     }
@@ -39,7 +40,7 @@ public class LoginPageVM : PageVMBase
             return;
         }
         this.ShowSuccess("Succesfully signed in", true, true);
-        NavM.NavigateTo("/", false, false);
+        NavM.NavigateTo(NavS.Index, false, false);
     }
 
     internal void LoginWithFacebook()
@@ -59,7 +60,7 @@ public class LoginPageVM : PageVMBase
 
     internal void NavigateToRegister()
     {
-        NavM.NavigateTo("/register", false, false);
+        NavM.NavigateTo(NavS.Register, false, false);
     }
 
     internal LoginFormClass User { get; set; } = new LoginFormClass();

@@ -75,7 +75,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Common.CustomerAuthentication
 			ProgressStop(true);
 			// Wait and redirect to the start page
 			await Task.Delay(5000);
-			NavM.NavigateTo("/", forceLoad: false, replace: false);
+			NavM.NavigateTo(NavS.Index, forceLoad: false, replace: false);
 
 		}
 		#endregion

@@ -1,4 +1,5 @@
 using Microsoft.JSInterop;
+using Ralsara.Shared.Domains.Outlet.Dtos;
 
 namespace Ralsara.Client.Vendor.Library.Services.Javascript;
 
@@ -26,7 +27,7 @@ public class AppJS(IJSRuntime js)
         try { await _js.InvokeVoidAsync("outletMapFitBounds"); } catch (Exception) { }
     }
 
-    public async void AddOutletToMap(Ralsara.Shared.Domains.Outlet.Dtos.OutletDto outlet, bool isOpen, DotNetObjectReference<Shared.Components.OutletMapComponentVM> objRef)
+    public async void AddOutletToMap(OutletDto outlet, bool isOpen, DotNetObjectReference<Shared.Components.OutletMapComponentVM> objRef)
     {
         try { await _js.InvokeVoidAsync("addOutletToMap",outlet,isOpen,objRef); } catch (Exception) { }
     }

@@ -1,6 +1,7 @@
 using Ralsara.Client.Vendor.Library.Shared.Layouts.LayoutCommon;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
+using Microsoft.AspNetCore.Components.Rendering;
 
 namespace Ralsara.Client.Vendor.Library.Pages.Common.AboutUs;
 
@@ -8,10 +9,10 @@ namespace Ralsara.Client.Vendor.Library.Pages.Common.AboutUs;
 [Route("/aboutus")]
 public class AboutUsPage : AboutUsPageVM
 {
-    protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+    protected override void BuildRenderTree(RenderTreeBuilder __builder)
     {
         __builder.OpenComponent<PageTitle>(0);
-        __builder.AddAttribute(1, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
+        __builder.AddAttribute(1, "ChildContent", (RenderFragment)((__builder2) => {
             __builder2.AddContent(2, "About Us | ");
             __builder2.AddContent(3, VendorService.VendorInfo?.VendorName);
         }
@@ -19,7 +20,7 @@ public class AboutUsPage : AboutUsPageVM
         __builder.CloseComponent();
         __builder.OpenElement(4, "div");
         __builder.AddAttribute(5, "class", "overflow-hidden");
-        __builder.AddContent(6, (Microsoft.AspNetCore.Components.MarkupString)FullHtmlContent);
+        __builder.AddContent(6, (MarkupString)FullHtmlContent);
         __builder.CloseElement();
     }
 }

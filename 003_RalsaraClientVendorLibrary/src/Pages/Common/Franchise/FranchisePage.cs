@@ -5,6 +5,7 @@ using Ralsara.Shared.Utils;
 using Ralsara.Shared.VendorApp.Domains.Vendor.Requests.CustomPage;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
+using Microsoft.AspNetCore.Components.Rendering;
 
 namespace Ralsara.Client.Vendor.Library.Pages.Common.Franchise;
 
@@ -12,10 +13,10 @@ namespace Ralsara.Client.Vendor.Library.Pages.Common.Franchise;
 [Route("/franchise")]
 public class FranchisePage : FranchisePageVM
 {
-    protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+    protected override void BuildRenderTree(RenderTreeBuilder __builder)
     {
         __builder.OpenComponent<PageTitle>(0);
-        __builder.AddAttribute(1, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
+        __builder.AddAttribute(1, "ChildContent", (RenderFragment)((__builder2) => {
             __builder2.AddContent(2, "Franchise | ");
             __builder2.AddContent(3, VendorService.VendorInfo?.VendorName);
         }
@@ -24,7 +25,7 @@ public class FranchisePage : FranchisePageVM
         __builder.AddMarkupContent(4, "\r\n\r\n");
         __builder.OpenElement(5, "div");
         __builder.AddAttribute(6, "class", "overflow-hidden");
-        __builder.AddContent(7, (Microsoft.AspNetCore.Components.MarkupString)FullHtmlContent);
+        __builder.AddContent(7, (MarkupString)FullHtmlContent);
         __builder.CloseElement();
     }
 }

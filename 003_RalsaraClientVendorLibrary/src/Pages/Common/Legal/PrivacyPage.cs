@@ -2,6 +2,7 @@ using Ralsara.Client.Vendor.Library.Shared.Layouts.LayoutCommon;
 using Ralsara.Client.Vendor.Library.Utils.Dev;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
+using Microsoft.AspNetCore.Components.Rendering;
 
 namespace Ralsara.Client.Vendor.Library.Pages.Common.Legal;
 
@@ -9,10 +10,10 @@ namespace Ralsara.Client.Vendor.Library.Pages.Common.Legal;
 [Route("/privacy-policy")]
 public class PrivacyPage : PrivacyPageVM
 {
-    protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+    protected override void BuildRenderTree(RenderTreeBuilder __builder)
     {
         __builder.OpenComponent<PageTitle>(0);
-        __builder.AddAttribute(1, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
+        __builder.AddAttribute(1, "ChildContent", (RenderFragment)((__builder2) => {
             __builder2.AddContent(2, "Privacy Policy | ");
             __builder2.AddContent(3, VendorService.VendorInfo.VendorName);
         }

@@ -4,13 +4,14 @@ using Ralsara.Client.Vendor.Library.Utils.ComponentMessages.OrderServiceMessages
 using Ralsara.Client.Vendor.Library.Utils.Dev;
 using System;
 using System.Threading.Tasks;
+using Microsoft.AspNetCore.Components;
 
 namespace Ralsara.Client.Vendor.Library.Shared.Components.Basket;
 
 public class BasketDialogTriggerButtonVM : ComponentVMBase, IDisposable
 {
 	#region Injected
-	[Microsoft.AspNetCore.Components.Inject] protected OrderService OrderService { get; set; } = null!;
+	[Inject] protected OrderService OrderService { get; set; } = null!;
 	#endregion
 
 	#region Lifecycle
@@ -37,8 +38,8 @@ public class BasketDialogTriggerButtonVM : ComponentVMBase, IDisposable
 	#endregion
 	
 	#region internal
-	[Microsoft.AspNetCore.Components.Parameter] public string Icon { get; set; } = "cart4";
-	[Microsoft.AspNetCore.Components.Parameter] public string? LinkCss { get; set; }
+	[Parameter] public string Icon { get; set; } = "cart4";
+	[Parameter] public string? LinkCss { get; set; }
 	internal int BasketItemCount { get; set; }
 	
 	#endregion

@@ -8,7 +8,7 @@ namespace Ralsara.Client.Vendor.Library.Shared.Components.Basket;
 public class BasketFooterDefaultVM : ComponentBase, IDisposable
 {
     #region Injected
-    [Microsoft.AspNetCore.Components.Inject] protected NavigationManager NavM { get; set; } = null!;
+    [Inject] protected NavigationManager NavM { get; set; } = null!;
     #endregion
     
     #region Parameters

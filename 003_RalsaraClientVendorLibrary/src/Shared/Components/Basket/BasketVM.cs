@@ -9,10 +9,10 @@ using Microsoft.AspNetCore.Components;
 
 namespace Ralsara.Client.Vendor.Library.Shared.Components.Basket;
 
-public class BasketVM : Microsoft.AspNetCore.Components.ComponentBase
+public class BasketVM : ComponentBase
 {
 	#region Injected
-	[Microsoft.AspNetCore.Components.Inject] internal OrderService OrderService { get; set; } = null!;
+	[Inject] internal OrderService OrderService { get; set; } = null!;
 	#endregion
 	
 	#region Lifecycle
@@ -80,11 +80,11 @@ public class BasketVM : Microsoft.AspNetCore.Components.ComponentBase
 
 	#region Parameters
 
-	[Microsoft.AspNetCore.Components.Parameter] public string? Css { get; set; }
-	[Microsoft.AspNetCore.Components.Parameter] public string? Style { get; set; }
-	[Microsoft.AspNetCore.Components.Parameter] public string? MaxHeight { get; set; }
-	[Microsoft.AspNetCore.Components.Parameter] public BasketKind Kind { get; set; }
-	[Microsoft.AspNetCore.Components.Parameter] public string? OutletFriendlyId { get; set; }
+	[Parameter] public string? Css { get; set; }
+	[Parameter] public string? Style { get; set; }
+	[Parameter] public string? MaxHeight { get; set; }
+	[Parameter] public BasketKind Kind { get; set; }
+	[Parameter] public string? OutletFriendlyId { get; set; }
 	
 	[Parameter] public Action? OrderChanged { get; set; }
 	#endregion

@@ -1,6 +1,10 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Ralsara.Shared.Utils.Extensions;
+using Microsoft.AspNetCore.Components.Web;
+using Ralsara.Shared.Definitions;
+using Ralsara.Shared.Domains.Customer.Dtos;
+using Ralsara.Shared.Domains.Order.Dtos;
 namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 {
 	public class CheckoutPaymentSelection : CheckoutPaymentSelectionVM
@@ -31,7 +35,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 			{
 				__builder.AddMarkupContent(16, "<span class=\"d-block\" style>Available Outlet Deals</span>");
 
-				foreach (Ralsara.Shared.Domains.Order.Dtos.SelectedDealDto outletDeal in P.OrderService.Order.SelectedOutletDealsWithSummaryMessage)
+				foreach (SelectedDealDto outletDeal in P.OrderService.Order.SelectedOutletDealsWithSummaryMessage)
 				{
 					__builder.OpenElement(17, "div");
 					__builder.AddAttribute(18, "class", "row justify-content-between mb-1");
@@ -55,7 +59,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 					__builder.CloseElement();
 				}
 
-				foreach (Ralsara.Shared.Domains.Order.Dtos.SelectedDealDto outletDealInvalidInfo in P.OrderService.Order.SelectedOutletDealsWithInfoMessage)
+				foreach (SelectedDealDto outletDealInvalidInfo in P.OrderService.Order.SelectedOutletDealsWithInfoMessage)
 				{
 					__builder.OpenElement(32, "div");
 					__builder.AddAttribute(33, "class", "row justify-content-between mb-1");
@@ -79,7 +83,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 					__builder.CloseElement();
 				}
 
-				foreach (Ralsara.Shared.Domains.Customer.Dtos.CustomerLoyaltyVoucherDto customerLoyaltyVoucher in P.OrderService.Order.SelectedCustomerLoyaltyVouchersWithSummaryMessage)
+				foreach (CustomerLoyaltyVoucherDto customerLoyaltyVoucher in P.OrderService.Order.SelectedCustomerLoyaltyVouchersWithSummaryMessage)
 				{
 					__builder.OpenElement(47, "div");
 					__builder.AddAttribute(48, "class", "row justify-content-between mb-1");
@@ -161,19 +165,19 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 			__builder.AddAttribute(100, "aria-label", "Pay with");
 
 			string css;
-			foreach (Ralsara.Shared.Domains.Order.Dtos.PaymentTypeDto paymentType in Ralsara.Shared.Definitions.PaymentTypeDefinitions.Collection)
+			foreach (PaymentTypeDto paymentType in PaymentTypeDefinitions.Collection)
 			{
 				css = "btn-light";
 				if (paymentType.Id == P.OrderService.Order.PaymentType?.Id)
 				{
 					css = "btn-secondary";
 				}
-				if (Ralsara.Shared.Definitions.PaymentTypeDefinitions.CanBeUsed(paymentType, P.Outlet.AcceptsCash, P.Outlet.AcceptsCard, P.Liu != null, P.Outlet.EnableCashPaymentsForGuestCheckout, StripeClientKey))
+				if (PaymentTypeDefinitions.CanBeUsed(paymentType, P.Outlet.AcceptsCash, P.Outlet.AcceptsCard, P.Liu != null, P.Outlet.EnableCashPaymentsForGuestCheckout, StripeClientKey))
 				{
 					__builder.OpenElement(101, "button");
 					__builder.AddAttribute(102, "class", "btn " + css);
 					__builder.AddAttribute(103, "type", "button");
-					__builder.AddAttribute(104, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => P.SetSelectedPaymentType(paymentType)));
+					__builder.AddAttribute(104, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => P.SetSelectedPaymentType(paymentType)));
 					__builder.OpenElement(105, "span");
 					__builder.AddContent(106, paymentType.DisplayName);
 					__builder.CloseElement();
@@ -188,13 +192,13 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 			__builder.CloseElement();
 			__builder.CloseElement();
 			__builder.CloseElement();
-			if (P.OrderService.Order.PaymentType?.Id == Ralsara.Shared.Definitions.PaymentTypeDefinitions.Cash.Id)
+			if (P.OrderService.Order.PaymentType?.Id == PaymentTypeDefinitions.Cash.Id)
 			{
 				__builder.OpenElement(111, "button");
 				__builder.AddAttribute(112, "class", "btn btn-lg btn-primary d-flex justify-content-center align-items-center w-100");
 				__builder.AddAttribute(113, "type", "button");
 				__builder.AddAttribute(114, "disabled", P.IsLoading);
-				__builder.AddAttribute(115, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, P.PlaceOrderAndPayWithCash));
+				__builder.AddAttribute(115, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, P.PlaceOrderAndPayWithCash));
 				__builder.AddMarkupContent(116, "<span>Place Order</span>\r\n                ");
 				__builder.OpenComponent<Shared.Controls.BootstrapIcon>(117);
 				__builder.AddComponentParameter(118, "Css", "ms-2");
@@ -202,12 +206,12 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 				__builder.CloseComponent();
 				__builder.CloseElement();
 			}
-			else if (P.OrderService.Order.PaymentType?.Id == Ralsara.Shared.Definitions.PaymentTypeDefinitions.Stripe.Id)
+			else if (P.OrderService.Order.PaymentType?.Id == PaymentTypeDefinitions.Stripe.Id)
 			{
 				__builder.OpenElement(120, "button");
 				__builder.AddAttribute(121, "class", "btn btn-lg btn-primary d-flex justify-content-center align-items-center w-100");
 				__builder.AddAttribute(122, "type", "button");
-				__builder.AddAttribute(123, "onclick", EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, P.PlaceOrderWithStripe));
+				__builder.AddAttribute(123, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, P.PlaceOrderWithStripe));
 				__builder.AddMarkupContent(124, "<span>Continue to payment</span>\r\n                ");
 				__builder.OpenComponent<Shared.Controls.BootstrapIcon>(125);
 				__builder.AddComponentParameter(126, "Css", "ms-2");

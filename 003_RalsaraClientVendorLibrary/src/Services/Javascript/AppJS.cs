@@ -1,5 +1,6 @@
 using Microsoft.JSInterop;
 using Ralsara.Shared.Domains.Outlet.Dtos;
+using Ralsara.Client.Vendor.Library.Shared.Components;
 
 namespace Ralsara.Client.Vendor.Library.Services.Javascript;
 
@@ -27,7 +28,7 @@ public class AppJS(IJSRuntime js)
         try { await _js.InvokeVoidAsync("outletMapFitBounds"); } catch (Exception) { }
     }
 
-    public async void AddOutletToMap(OutletDto outlet, bool isOpen, DotNetObjectReference<Shared.Components.OutletMapComponentVM> objRef)
+    public async void AddOutletToMap(OutletDto outlet, bool isOpen, DotNetObjectReference<OutletMapComponentVM> objRef)
     {
         try { await _js.InvokeVoidAsync("addOutletToMap",outlet,isOpen,objRef); } catch (Exception) { }
     }

@@ -12,6 +12,7 @@ using Ralsara.Shared.Utils.Extensions;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
+using Ralsara.Client.Vendor.Library.Services.Navigation;
 
 namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Order;
 
@@ -97,7 +98,7 @@ public class OrderPage : OrderPageVM
             builder.AddAttribute(36, "class", "carousel-cell");
             builder.OpenComponent<AnchorLinkComponent>(37);
             builder.AddComponentParameter(38, "class", "category-nav-link text-bg-tertiary");
-            builder.AddComponentParameter(39, "href", $"{Services.Navigation.NavS.Order(this.OutletFriendlyId)}#{category.Id}");
+            builder.AddComponentParameter(39, "href", $"{NavS.Order(this.OutletFriendlyId)}#{category.Id}");
             builder.AddAttribute(40, "ChildContent", (RenderFragment)(linkBuilder => linkBuilder.AddContent(41, category.Name)));
             builder.CloseComponent();
             builder.CloseElement();

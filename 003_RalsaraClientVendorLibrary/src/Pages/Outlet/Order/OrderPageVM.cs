@@ -13,6 +13,8 @@ using Ralsara.Shared.Utils;
 using Ralsara.Shared.Utils.Extensions;
 using Ralsara.Shared.VendorApp.Domains.PageQueries;
 using Ralsara.Shared.VendorApp.Utils.DtoConvertes;
+using Ralsara.Client.Vendor.Library.Utils.ComponentMessages.OrderServiceMessages;
+using Ralsara.Client.Vendor.Library.Services.Navigation;
 
 namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Order;
 
@@ -36,7 +38,7 @@ public class OrderPageVM : PageVMBase, IDisposable
 
     protected override void OnInitialized()
     {
-        WeakReferenceMessenger.Default.RegisterInCircuit<Utils.ComponentMessages.OrderServiceMessages.OrderChangedMessage>(this, (r, m) =>
+        WeakReferenceMessenger.Default.RegisterInCircuit<OrderChangedMessage>(this, (r, m) =>
         {
             StateHasChanged();
         });
@@ -50,7 +52,7 @@ public class OrderPageVM : PageVMBase, IDisposable
         {
             ProductOptionSelector.Submit = AddProductToOrder;
 
-            if (string.IsNullOrWhiteSpace(OutletFriendlyId)) { NavM.NavigateTo(Services.Navigation.NavS.Choice, false, false); return; }
+            if (string.IsNullOrWhiteSpace(OutletFriendlyId)) { NavM.NavigateTo(NavS.Choice, false, false); return; }
 
             ProgressStart();
             await GetLiuAsync();

@@ -2,6 +2,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Ralsara.Shared.Definitions;
+using Ralsara.Client.Vendor.Library.Shared.Controls;
 namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 {
 	public class CheckoutOrderTypeSelection : CheckoutOrderTypeSelectionVM
@@ -29,7 +30,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 					__builder.AddContent(9, type.Name);
 					__builder.CloseElement();
 					__builder.AddMarkupContent(10, "\r\n                ");
-					__builder.OpenComponent<Shared.Controls.BootstrapIcon>(11);
+					__builder.OpenComponent<BootstrapIcon>(11);
 					__builder.AddComponentParameter(12, "Css", "ms-2");
 					__builder.AddComponentParameter(13, "Icon", type.IconName);
 					__builder.CloseComponent();
@@ -45,7 +46,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 					__builder.AddContent(19, type.Name);
 					__builder.CloseElement();
 					__builder.AddMarkupContent(20, "\r\n                ");
-					__builder.OpenComponent<Shared.Controls.BootstrapIcon>(21);
+					__builder.OpenComponent<BootstrapIcon>(21);
 					__builder.AddComponentParameter(22, "Css", "ms-2");
 					__builder.AddComponentParameter(23, "Icon", type.IconName);
 					__builder.CloseComponent();

@@ -5,6 +5,7 @@ using Microsoft.AspNetCore.Components.Web;
 using Ralsara.Shared.Definitions;
 using Ralsara.Shared.Domains.Customer.Dtos;
 using Ralsara.Shared.Domains.Order.Dtos;
+using Ralsara.Client.Vendor.Library.Shared.Controls;
 namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 {
 	public class CheckoutPaymentSelection : CheckoutPaymentSelectionVM
@@ -182,7 +183,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 					__builder.AddContent(106, paymentType.DisplayName);
 					__builder.CloseElement();
 					__builder.AddMarkupContent(107, "\r\n                                ");
-					__builder.OpenComponent<Shared.Controls.BootstrapIcon>(108);
+					__builder.OpenComponent<BootstrapIcon>(108);
 					__builder.AddComponentParameter(109, "Css", "ms-2");
 					__builder.AddComponentParameter(110, "Icon", paymentType.IconName);
 					__builder.CloseComponent();
@@ -200,7 +201,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 				__builder.AddAttribute(114, "disabled", P.IsLoading);
 				__builder.AddAttribute(115, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, P.PlaceOrderAndPayWithCash));
 				__builder.AddMarkupContent(116, "<span>Place Order</span>\r\n                ");
-				__builder.OpenComponent<Shared.Controls.BootstrapIcon>(117);
+				__builder.OpenComponent<BootstrapIcon>(117);
 				__builder.AddComponentParameter(118, "Css", "ms-2");
 				__builder.AddComponentParameter(119, "Icon", "check-circle-fill");
 				__builder.CloseComponent();
@@ -213,7 +214,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 				__builder.AddAttribute(122, "type", "button");
 				__builder.AddAttribute(123, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, P.PlaceOrderWithStripe));
 				__builder.AddMarkupContent(124, "<span>Continue to payment</span>\r\n                ");
-				__builder.OpenComponent<Shared.Controls.BootstrapIcon>(125);
+				__builder.OpenComponent<BootstrapIcon>(125);
 				__builder.AddComponentParameter(126, "Css", "ms-2");
 				__builder.AddComponentParameter(127, "Icon", "arrow-right-circle");
 				__builder.CloseComponent();

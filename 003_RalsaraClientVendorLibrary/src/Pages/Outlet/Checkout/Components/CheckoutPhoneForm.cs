@@ -2,6 +2,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
 using System.Linq.Expressions;
+using Ralsara.Client.Vendor.Library.Shared.Controls;
 
 namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 {
@@ -25,7 +26,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
 				__builder2.OpenElement(12, "span");
 				__builder2.AddAttribute(13, "class", "input-group-text");
 				__builder2.AddAttribute(14, "id", "phone-countrycode-icon");
-				__builder2.OpenComponent<Shared.Controls.BootstrapIcon>(15);
+				__builder2.OpenComponent<BootstrapIcon>(15);
 				__builder2.AddComponentParameter(16, "Icon", "telephone-fill");
 				__builder2.CloseComponent();
 				__builder2.CloseElement();

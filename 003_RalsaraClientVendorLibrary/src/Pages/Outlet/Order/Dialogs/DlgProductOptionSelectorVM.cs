@@ -4,11 +4,12 @@ using Ralsara.Shared.Utils;
 using Ralsara.Shared.Utils.Extensions;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
+using Ralsara.Client.Vendor.Library.Utils.Dev;
 
 
 namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Order.Dialogs;
 
-public class DlgProductOptionSelectorVM : Utils.Dev.ModalVMBase
+public class DlgProductOptionSelectorVM : ModalVMBase
 {
     internal ErrorBoundary ErrorBoundary { get; set; }
 

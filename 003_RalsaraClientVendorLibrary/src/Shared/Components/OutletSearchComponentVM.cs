@@ -1,10 +1,12 @@
 using System.Collections.ObjectModel;
 using System.Text.RegularExpressions;
+using Ralsara.Client.Vendor.Library.Services.Navigation;
 using Ralsara.Client.Vendor.Library.Utils.Dev;
 using Ralsara.Client.Vendor.Library.Utils.FormClasses;
 using Ralsara.Shared.ApiUtils;
 using Ralsara.Shared.Domains.Outlet.Dtos;
 using Ralsara.Shared.Domains.Services.Requests;
+using Ralsara.Shared.Helpers;
 using Ralsara.Shared.Services;
 using Ralsara.Shared.Utils;
 using Ralsara.Shared.Utils.Extensions;
@@ -80,7 +82,7 @@ public class OutletSearchComponentVM : ComponentVMBase
         OutletSearchStatus = "searching";
 
         var search = OutletSearchFormClass.OutletSearchText.ToUpper();
-        var regex = new Regex(@"^[A-Z]{1,2}[0-9][0-9A-Z]? ?[0-9][A-Z]{2}$");
+        var regex = new Regex(RegexDefinitions.PostcodeUK);
 
         if (regex.IsMatch(search))
         {
@@ -124,7 +126,7 @@ public class OutletSearchComponentVM : ComponentVMBase
         if (outlet == null)
             return;
 
-        NavM.NavigateTo($"/{outlet.FriendlyId}/order");
+        NavM.NavigateTo(NavS.Order(outlet.FriendlyId));
     }
 
     private async Task<Result> SearchOutletsByPostcode()

@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using Ralsara.Client.Vendor.Library.Services.Navigation;
 using Ralsara.Client.Vendor.Library.Utils.Dev;
 using Ralsara.Shared.Domains.Outlet.Dtos;
 using Ralsara.Shared.Utils;
@@ -63,7 +64,7 @@ public class ChoicePageVM : PageVMBase
 	{
 		if (outlet == null) return;
 
-		NavM.NavigateTo($"/{outlet.FriendlyId}/order");
+		NavM.NavigateTo(NavS.Order(outlet.FriendlyId));
 	}
 
 

@@ -106,7 +106,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
                 }
                 if (activeOpenTime == null)
                 {
-                    SelectedOpeningHourChanged(default(Guid?));
+                    SelectedOpeningHourChanged(null);
                     return;
                 }
                 var waitTime = TimeSpan.Zero;
@@ -122,7 +122,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
                 var remainingMins = OutletOpenTimeHelper.GetRemainingMinutes(activeOpenTime, now);
                 if (!remainingMins.HasValue || remainingMins < 0)
                 {
-                    SelectedOpeningHourChanged(default(Guid?));
+                    SelectedOpeningHourChanged(null);
                     return;
                 }
                 int remainingPossibles = remainingMins.Value - (int)waitTime.TotalMinutes;
@@ -146,7 +146,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
                 var nextOpenTime = new DateTimeOffset(new DateTime(now.Year, now.Month, now.Day, todaysOpenTimes.OpeningHour, todaysOpenTimes.OpeningMinute, 0));
                 if (nextOpenTime.AddMinutes(todaysOpenTimes.OpenForMinutes) < now)
                 {
-                    SelectedOpeningHourChanged(default(Guid?));
+                    SelectedOpeningHourChanged(null);
                     return;
                 }
 
@@ -161,7 +161,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
                 }
                 if (activeOpenTime == null)
                 {
-                    SelectedOpeningHourChanged(default(Guid?));
+                    SelectedOpeningHourChanged(null);
                     return;
                 }
                 var waitTime = TimeSpan.Zero;
@@ -177,7 +177,7 @@ namespace Ralsara.Client.Vendor.Library.Pages.Outlet.Checkout.Components
                 var remainingMins = OutletOpenTimeHelper.GetRemainingMinutes(activeOpenTime, nextOpenTime);
                 if (!remainingMins.HasValue || remainingMins < 0)
                 {
-                    SelectedOpeningHourChanged(default(Guid?));
+                    SelectedOpeningHourChanged(null);
                     return;
                 }
                 int remainingPossibles = remainingMins.Value - (int)waitTime.TotalMinutes;

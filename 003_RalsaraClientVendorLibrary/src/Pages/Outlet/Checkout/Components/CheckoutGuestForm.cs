@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
 using System.Linq.Expressions;
-using Ralsara.Client.Vendor.Library.Services.Navigation;
 using Ralsara.Client.Vendor.Library.Shared.Controls;
-using Ralsara.Shared.Helpers.Classes;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
